@@ -1,0 +1,10 @@
+using UnityEngine;
+using System.Collections;
+
+public class ZGBuffFontEffect_PowerUp : ZGBuffFontEffect 
+{
+    protected override IEnumerator Coroutine()
+	{
+		return base.Coroutine();
+	}
+}
