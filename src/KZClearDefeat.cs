@@ -62,7 +62,7 @@ public class KZClearDefeat : MonoBehaviour
                     star = SetGradeCount_NORMAL(perfecTime);
                     stageData.Grade_NORMAL = Mathf.Max(stageData.Grade_NORMAL, star);
 
-                    if(ZGBlockManager._stageType == enumStageType.NONE)
+                    if(ZGBlockManager._stageType == STAGE_TYPE.Normal)
                     {
                         if(PlayerQuestInGameCheckedClass.Checked_Map1Stage1_2(Map, Stage))
                         {
@@ -79,7 +79,7 @@ public class KZClearDefeat : MonoBehaviour
                 case enumStageLevel.HARD:
                     star = SetGradeCount_HARD(perfecTime);
                     stageData.Grade_HARD = Mathf.Max(stageData.Grade_HARD, star);
-                    if (ZGBlockManager._stageType == enumStageType.NONE)
+                    if (ZGBlockManager._stageType == STAGE_TYPE.Normal)
                     {
                         if (PlayerQuestInGameCheckedClass.Checked_Map1Stage1_2(Map, Stage))
                         {
@@ -91,7 +91,7 @@ public class KZClearDefeat : MonoBehaviour
                 case enumStageLevel.HELL:
                     star = SetGradeCount_HELL(perfecTime);
                     stageData.Grade_HELL = Mathf.Max(stageData.Grade_HELL, star); 
-                    if (ZGBlockManager._stageType == enumStageType.NONE)
+                    if (ZGBlockManager._stageType == STAGE_TYPE.Normal)
                     {
                         if (PlayerQuestInGameCheckedClass.Checked_Map1Stage1_2(Map, Stage))
                         {

@@ -9,7 +9,7 @@ public class KZLastMapFailCutIn : MonoBehaviour
 
     public void OnOpen()
     {
-        _tex.mainTexture = KZPlayerData.GetInstance().PlayerCharacterType == enumKZCharacterType.ZIG ? _zigTexture : _zagTexture;
+        _tex.mainTexture = KZPlayerData.GetInstance().PlayerCharacterType == enumKZCHARACTER.ZIG ? _zigTexture : _zagTexture;
         _tex.gameObject.SetActive(true);
 
         Vector3 pos = _widgetTRS.localPosition;

@@ -30,7 +30,7 @@ public static class KZLoading
         }
     }
 
-    public static void LoadLevel(string sceneName, Action endAction, float minTime = 1f)
+    public static void LoadLevel(string sceneName, Action endAction = null, float minTime = 1f)
     {
         _minTime = minTime;
         _sceneName = sceneName;

@@ -34,7 +34,7 @@ public class KZPlayerInfoUI : MonoBehaviour
     void Start()
     {
         _playerData = KZPlayerData.GetInstance();
-        _faceSprite.spriteName = _playerData.PlayerCharacterType == enumKZCharacterType.ZIG ? _faceName_zig : _faceName_zag;
+        _faceSprite.spriteName = _playerData.PlayerCharacterType == enumKZCHARACTER.ZIG ? _faceName_zig : _faceName_zag;
         _characterData = _playerData.PlayerCharacter;
         _characterStats = _characterData.GetStat();
 

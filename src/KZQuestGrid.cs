@@ -28,7 +28,7 @@ public class KZQuestGrid : MonoBehaviour {
         {
             if(questList[i] != null)
             {
-                Transform spawnObj = KZUTIL.Instantiate(item, this.transform);            
+                Transform spawnObj = KZUTIL.Instantiate<Transform>(item, this.transform);            
             
                 KZQuest._instance.questUISetting(MappingUI(spawnObj), questList[i]);
             }

@@ -29,7 +29,7 @@ public class KZShopGrid : MonoBehaviour {
         item =  ZGDataContainer.GetPrefab("Shop Item");
         for (int i = 0; i < images.Length; i++)
         {         
-            Transform spawnObj = KZUTIL.Instantiate(item, this.transform);
+            Transform spawnObj = KZUTIL.Instantiate<Transform>(item, this.transform);
             UILabel desc = GetChildObj(spawnObj, "Desc").GetComponent<UILabel>();
             UISprite itemSprite = GetChildObj(spawnObj, "Sprite").GetComponent<UISprite>();
             UISprite provideType = GetChildObj(spawnObj, "ProvideType").GetComponent<UISprite>();

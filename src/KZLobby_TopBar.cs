@@ -1,0 +1,8 @@
+[System.Serializable]
+public class KZLobby_TopBar
+{
+    public UILabel level;
+    public UILabel star;
+    public UILabel coin;
+    public UILabel jem;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class KZSvUserMoney
+{
+    public int COIN = 0;
+    public int GEM = 0;
+}

@@ -1,0 +1,4 @@
+public static class KZTutorial
+{
+	public static bool TutorialPlay = false;
+}

@@ -1,0 +1,5 @@
+public class KZTutorialData
+{
+	public string ID = string.Empty;
+	public string TEXT = string.Empty;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class KZZombieScrren : MonoBehaviour
+{
+    public GameObject _screen;
+
+    public void Init()
+    {
+        _screen.SetActive(false);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ZGBundleVersionData : MonoBehaviour
+{
+	public string BundleVersion;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ZGMonster : MonoBehaviour
+{
+    public ZGExcelData_Monster _monsterData;
+}
