@@ -1,8 +1,9 @@
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts a fresh game: no objects, an empty persistent folder, the host's scene builders.
 public abstract class GameTest : IDisposable
