@@ -41,20 +41,23 @@ public static class Host
         }
     }
 
-    // A button tap: NGUI sends the handler's name to the button's object; a handler taking a GameObject gets the tapped object.
+    // A button tap: NGUI sends the handler's name to the button's object (or, as a button message's target, to an object above it);
+    // a handler taking a GameObject, a Transform or a widget gets the tapped object's.
     public static bool Click(string path, string method, TextWriter output)
     {
         GameObject target = GameObject.Find(path);
         if (target == null) { output.WriteLine("no active object: " + path); return false; }
-        foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
-        {
-            MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (info == null) continue;
-            ParameterInfo[] parameters = info.GetParameters();
-            info.Invoke(behaviour, parameters.Length == 0 ? null : new object[] { parameters[0].ParameterType == typeof(GameObject) ? target : null });
-            Engine.Frame();
-            return true;
-        }
+        for (Transform receiver = target.transform; receiver != null; receiver = receiver.parent)
+            foreach (MonoBehaviour behaviour in receiver.GetComponents<MonoBehaviour>())
+            {
+                MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (info == null) continue;
+                object[] arguments = info.GetParameters().Select(p => p.ParameterType == typeof(GameObject) ? (object)target : target.GetComponent(p.ParameterType)).ToArray();
+                try { info.Invoke(behaviour, arguments); }
+                catch (TargetInvocationException e) { output.WriteLine("Error: " + e.InnerException); }
+                Engine.Frame();
+                return true;
+            }
         output.WriteLine("no " + method + " on " + path);
         return false;
     }
