@@ -1,14 +1,14 @@
 // The scenes' builders: what each Unity scene file would hold, built in code.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static void RegisterAll()
     {
         Engine.RegisterScene("Logo", Logo);
     }
 
-    static GameObject Make(string name, Transform parent = null)
+    public static GameObject Make(string name, Transform parent = null)
     {
         GameObject obj = new GameObject(name);
         if (parent != null) obj.transform.parent = parent;
