@@ -6,6 +6,9 @@ public static partial class Scenes
     public static void RegisterAll()
     {
         Engine.RegisterScene("Logo", Logo);
+        Engine.RegisterScene("Data Scene", DataScene); Engine.RegisterScene("MainMenu", MainMenu); Engine.RegisterScene("Loading", Loading); Engine.RegisterScene("Cartoon", Cartoon);
+        Engine.RegisterScene("Lobby", Lobby);
+        Engine.RegisterScene("PlayScene", PlayScene);
     }
 
     public static GameObject Make(string name, Transform parent = null)

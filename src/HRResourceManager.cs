@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// 번들 이름별로 Resources 에서 읽은 프리팹을 보관한다.
+// 번들 이름별로 Resources/<번들>/<경로> 에서 읽은 프리팹을 보관한다.
 public static class HRResourceManager
 {
 	static Dictionary<string, Dictionary<string, GameObject>> _bundles = new Dictionary<string, Dictionary<string, GameObject>>();
@@ -14,7 +14,7 @@ public static class HRResourceManager
 
 		GameObject go;
 		if ( !bundle.TryGetValue(assetPath, out go) )
-			bundle[assetPath] = go = Resources.Load(assetPath) as GameObject;
+			bundle[assetPath] = go = Resources.Load(bundleName + "/" + assetPath) as GameObject;
 		return go;
 	}
 

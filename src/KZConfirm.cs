@@ -25,15 +25,12 @@ public class KZConfirm : MonoBehaviour
 
     public void Clk_OK()
     {
-        Action callback = Callback;
-        Callback = null;
         popup.SetActive(false);
-        if (callback != null) callback();
+        Callback();
     }
 
     public void Clk_Cancel()
     {
-        Callback = null;
         popup.SetActive(false);
     }
 }

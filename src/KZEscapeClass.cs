@@ -26,7 +26,7 @@ public static class KZEscapeClass
 
     public static Action Pop(Action close)
     {
-        if (!_actionStack.Contains(close))
+        if (_actionStack.Contains(close))
         {
             return _actionStack.Pop();
         }

@@ -37,5 +37,6 @@ public class KZHelp : MonoBehaviour
     public void Clk_Close()
     {
         popup.SetActive(false);
+        KZEscapeClass.Pop(Clk_Close);
     }
 }

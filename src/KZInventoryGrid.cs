@@ -1,7 +1,9 @@
 using UnityEngine;
+using System;
 using System.Collections;
+using System.Reflection;
 
-// 인벤토리 목록: 아이템마다 "Inventory Item" 프리팹 한 줄을 만든다.
+// 인벤토리 목록: 아이템마다 "Inventory Item" 프리팹 한 줄을 만든다 (줄 이름 = 아이템 코드).
 public class KZInventoryGrid : MonoBehaviour
 {
     public UIScrollView scrollView;
@@ -21,6 +23,7 @@ public class KZInventoryGrid : MonoBehaviour
             if (itemList[i] != null)
             {
                 Transform spawnObj = KZUTIL.Instantiate<Transform>(item, transform);
+                spawnObj.name = itemList[i].Code;
                 _upgradeUI.ItemUI_InfoSetting(MappingUI(spawnObj), itemList[i], itemList[i].DBData, true);
             }
         }
@@ -35,40 +38,17 @@ public class KZInventoryGrid : MonoBehaviour
         GetComponent<UIGrid>().Reposition();
     }
 
-    //아이템들 UI매핑 (자식 이름 = ItemUISet 필드 이름, 등급 별은 "GradeStar1".. 순서)
+    //아이템들 UI매핑: 자식 이름 = ItemUISet 필드 이름 (꺼진 자식도), 등급 별은 "GradeStar1".. 순서
     public ItemUISet MappingUI(Transform obj)
     {
-        return new ItemUISet()
+        ItemUISet set = new ItemUISet();
+        Transform[] all = obj.GetComponentsInChildren<Transform>(true);
+        foreach (FieldInfo field in typeof(ItemUISet).GetFields())
         {
-            Code = Find<UILabel>(obj, "Code"),
-            Sprite = Find<UISprite>(obj, "Sprite"),
-            Name = Find<UILabel>(obj, "Name"),
-            GradeStar = System.Array.FindAll(obj.GetComponentsInChildren<Transform>(true), x => x.name.StartsWith("GradeStar")),
-            Stat = Find<UILabel>(obj, "Stat"),
-            StatValue = Find<UILabel>(obj, "StatValue"),
-            Skill1 = Find<UILabel>(obj, "Skill1"),
-            Skill1Value = Find<UILabel>(obj, "Skill1Value"),
-            Skill2 = Find<UILabel>(obj, "Skill2"),
-            Skill2Value = Find<UILabel>(obj, "Skill2Value"),
-            Lock_BG = Find<UISprite>(obj, "Lock_BG"),
-            Lock_RequireStar = Find<UILabel>(obj, "Lock_RequireStar"),
-            Button1 = Find<UISprite>(obj, "Button1"),
-            Price = Find<UILabel>(obj, "Price"),
-            SellType = Find<UISprite>(obj, "SellType"),
-            ButtonStep = Find<UILabel>(obj, "ButtonStep"),
-            ChangLabel = Find<UILabel>(obj, "ChangLabel"),
-            TutorialBG = Find<UISprite>(obj, "TutorialBG"),
-            BoxBg = Find<UISprite>(obj, "BoxBg"),
-        };
-    }
-
-    // 꺼진 자식도 찾는다 (잠금 표시는 꺼져 있을 수 있다).
-    T Find<T>(Transform source, string strName) where T : Component
-    {
-        foreach (Transform child in source.GetComponentsInChildren<Transform>(true))
-        {
-            if (child.name == strName) return child.GetComponent<T>();
+            Transform child = Array.Find(all, x => x.name == field.Name);
+            if (child != null) field.SetValue(set, child.GetComponent(field.FieldType));
         }
-        return null;
+        set.GradeStar = Array.FindAll(all, x => x.name.StartsWith("GradeStar"));
+        return set;
     }
 }

@@ -54,6 +54,7 @@ public class KZLoadingScene : MonoBehaviour
 
         yield return new WaitForSeconds(KZLoading._minTime);
 
+        DontDestroyOnLoad(gameObject);
         var ao = SceneManager.LoadSceneAsync(KZLoading.NextSceneName);
 
         while(ao.isDone == false)
@@ -66,6 +67,7 @@ public class KZLoadingScene : MonoBehaviour
         _progress.value = 1f;
 
         KZLoading.LoadingComplete();
+        Destroy(gameObject);
     }
 
     void LateUpdate()

@@ -1012,6 +1012,7 @@ public class KZLobby : MonoBehaviour
 		case "AT01":	quan = _playerData.At01;	break;
 		case "AT02":	quan = _playerData.At02;	break;
 		case "AT03":	quan = _playerData.At03;	break;
+		case "ZERO":	quan = _playerData.Zero;	break;
 		}
 
 		return quan;

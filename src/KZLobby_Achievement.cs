@@ -20,6 +20,7 @@ public class KZLobby_Achievement : KZLobby_Base
         foreach (ZGExcelData_Achivement data in ZGDataContainer.GetAchivementsList())
         {
             Transform row = KZUTIL.Instantiate<Transform>(prefab, grid);
+            row.name = data.CODE;
             AchieveUISetting(MappingUI(row), character.GetAchieve(data.CODE));
         }
         grid.GetComponent<UIGrid>().Reposition();
@@ -54,7 +55,7 @@ public class KZLobby_Achievement : KZLobby_Base
         ui.RewordLabel.text = ZGLocalize.Text(done ? "ID_REWORD_COMPLETE" : receive ? "ID_REWORD_RECEIVE" : "ID_IN_PROGRESS");
         for (int i = 0; i < ui.Achieve.Length; i++)
         {
-            if (ui.Achieve[i] != null) ui.Achieve[i].alpha = i < achieve.ReceiveStep ? 1f : 0.3f;
+            ui.Achieve[i].alpha = i < achieve.ReceiveStep ? 1f : 0.3f;
         }
     }
 

@@ -18,7 +18,7 @@ public class KZLobby_Base
     protected KZSvItem _armor;
     protected KZSvItem _artifact1;
     protected KZSvItem _artifact2;
-    protected KZSvItem _potion;
+    protected KZSvItem _potion { get { return _character.GetItem(enumKZItemType.POTION); } }
     protected ZGExcelData_Item _weaponDBDBData;
     protected ZGExcelData_Item _helmetDBDBData;
     protected ZGExcelData_Item _armorDBDBData;
@@ -61,7 +61,6 @@ public class KZLobby_Base
         _armor = character.GetItem(enumKZItemType.ARMOR);
         _artifact1 = character.GetItem(enumKZItemType.ARTIFACT1);
         _artifact2 = character.GetItem(enumKZItemType.ARTIFACT2);
-        _potion = character.GetItem(enumKZItemType.POTION);
 
         _weaponDBDBData = _weapon.DBData;
         _helmetDBDBData = _helmet.DBData;

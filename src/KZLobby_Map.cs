@@ -6,6 +6,7 @@ using System;
 public class KZLobby_Map : KZLobby_Base
 {
     public UILabel mapLabel;
+    public UILabel[] stages;        // 스테이지 버튼 1..10
     public GameObject popup;
     public UILabel stageLabel;
     public UISprite normalButton;
@@ -51,14 +52,22 @@ public class KZLobby_Map : KZLobby_Base
     {
         popup.SetActive(false);
         _level = 0;
+        KZEscapeClass.Pop(ClosePopUp);
     }
 
-    // round 는 맵 두 개씩 묶인 구역이 바뀌는 방향 (-1, 0, 1)
+    // round 는 맵 두 개씩 묶인 구역이 바뀌는 방향 (-1, 0, 1): 배경 그림만 바뀐다.
     public void MapStageUpdate(int map, int round)
     {
         _map = map;
         _character.CurrentMap = map;
-        mapLabel.text = map.ToString();
+        mapLabel.text = "MAP " + map;
+        for (int i = 0; i < stages.Length; i++)
+        {
+            KZSvStage stage = _character.GetMap(map - 1).GetStage(i);
+            bool open = IsOpen(map, i + 1);
+            stages[i].text = map + "-" + (i + 1) + (open ? " *" + (stage.Grade_NORMAL + stage.Grade_HARD + stage.Grade_HELL) : " locked");
+            if (open && !IsOpen(map, i + 2)) KZUIEffect.instance.StageUnLock(stages[i].transform);
+        }
     }
 
     public void SelectLevel(int level)
@@ -84,7 +93,6 @@ public class KZLobby_Map : KZLobby_Base
         character.CurrentMap = _map;
         character.CurrentStage = _stage;
         character.CurrentStageLevel = _level - 1;
-        KZPlayerData.GetInstance().Save();
 
         if (KZCartoon.IsCartoon_In(_map, _stage))
         {

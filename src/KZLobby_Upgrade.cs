@@ -106,7 +106,6 @@ public class KZLobby_Upgrade : KZLobby_Base
             itemUI.Sprite.spriteName = itemData.Code;     //Sprite name은 Code와 같음
             defaultGrade = DBData.MAX_GRADE;
             currentGrade = itemData.CurrentGrade;
-            currentGrade = defaultGrade;
             for (int i = 0; i < itemUI.GradeStar.Length; i++)
             {
                 if (itemUI.GradeStar[i] != null)

@@ -11,4 +11,9 @@ public class KZPopUp : KZLobby_Base
     {
         KZEscapeClass.Push(Close);
     }
+
+    public override void End()
+    {
+        KZEscapeClass.Pop(Close);
+    }
 }

@@ -43,6 +43,7 @@ public class KZPopup : MonoBehaviour
         Action onClose = _tutorialClose;
         _tutorialClose = null;
         tutorial.SetActive(false);
+        KZEscapeClass.Pop(Clk_CloseTutorial);
         if (onClose != null) onClose();
     }
 
@@ -82,6 +83,7 @@ public class KZPopup : MonoBehaviour
         Action onClose = _optionClose;
         _optionClose = null;
         option.SetActive(false);
+        KZEscapeClass.Pop(Clk_CloseOption);
         if (onClose != null) onClose();
     }
 }

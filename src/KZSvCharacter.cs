@@ -105,15 +105,13 @@ public class KZSvCharacter
         KZSvItem[] list = type == enumKZItemType.WEAPON ? _weaponList : type == enumKZItemType.HELMET ? _helmetList :
             type == enumKZItemType.ARMOR ? _armorList : _artifactList;
         KZSvItem item = Array.Find(list, x => x != null && x.Code == code);
-        if (item == null) return;
-
         switch (type)
         {
             case enumKZItemType.WEAPON: _weapon = item; break;
             case enumKZItemType.HELMET: _helmet = item; break;
             case enumKZItemType.ARMOR: _armor = item; break;
-            case enumKZItemType.ARTIFACT1: _artifact1 = item; if (_artifact2 == item) _artifact2 = new KZSvItem(); break;
-            case enumKZItemType.ARTIFACT2: _artifact2 = item; if (_artifact1 == item) _artifact1 = new KZSvItem(); break;
+            case enumKZItemType.ARTIFACT1: _artifact1 = item; break;
+            case enumKZItemType.ARTIFACT2: _artifact2 = item; break;
         }
     }
 

@@ -1,4 +1,5 @@
 [System.Serializable]
 public class KZSvFeverData
 {
+    public bool _isGet = false;
 }

@@ -13,7 +13,7 @@ public class KZSvItem
     int _grade = 1;
     int _enchant = 0;
     int _enchantTotal = 0;
-    const int ENCHANT_MAX = 100;    // 등급 전체 강화 횟수
+    const int ENCHANT_MAX = 100;    // 아이템 하나의 전체 강화 횟수, 등급마다 똑같이 나눈다
 
     public ZGExcelData_Item DBData
     {
@@ -24,13 +24,12 @@ public class KZSvItem
     public int EnchantValue { get { return _enchant; } }
     public int EnchantValueTotal { get { return _enchantTotal; } }
 
-    int EnchantStep { get { return ENCHANT_MAX / Mathf.Max(1, DBData.MAX_GRADE); } }
-
-    public bool isEvolution { get { return _enchant >= EnchantStep && _grade < DBData.MAX_GRADE; } }
+    // 이번 등급의 강화를 다 쓰면 다음은 진화
+    public bool isEvolution { get { return _grade < DBData.MAX_GRADE && _enchant >= ENCHANT_MAX / DBData.MAX_GRADE; } }
 
     public bool isEnchantMax()
     {
-        return _enchant >= EnchantStep && _grade >= DBData.MAX_GRADE;
+        return _enchantTotal >= ENCHANT_MAX;
     }
 
     public int GetEquipValue()
@@ -47,7 +46,7 @@ public class KZSvItem
         pd.Coin -= price;
         ++_enchant;
         ++_enchantTotal;
-        if (KZUIEffect.instance != null) KZUIEffect.instance.Enchant(effectPos);
+        KZUIEffect.instance.Enchant(effectPos);
         return true;
     }
 
@@ -59,7 +58,7 @@ public class KZSvItem
         pd.Gem -= price;
         ++_grade;
         _enchant = 0;
-        if (KZUIEffect.instance != null) KZUIEffect.instance.Evolution(effectPos);
+        KZUIEffect.instance.Evolution(effectPos);
         return true;
     }
 }

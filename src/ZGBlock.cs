@@ -10,6 +10,7 @@ public class ZGBlock : MonoBehaviour
 
     public BLOCK_TYPE _blockType = BLOCK_TYPE.NORMAL;
     public BLOCK_OBJECT _blockObjectType = BLOCK_OBJECT.COIN;
+    public ZGBlockTypeData[] _blockTypeData;
     public SpriteRenderer _spriteRenderer;
 
     // 블록 위에 놓인 오브젝트 (실행 중에 정해진다)
@@ -19,6 +20,7 @@ public class ZGBlock : MonoBehaviour
     [System.NonSerialized] public Transform _angelTRS;
     [System.NonSerialized] public Transform _chestTRS;
     [System.NonSerialized] public Transform _coinTRS;
+    [System.NonSerialized] public int _coin;
     public Vector3 _initPos;
 
     void Awake()
@@ -27,9 +29,40 @@ public class ZGBlock : MonoBehaviour
         SetNextBlock(_leftScript != null ? _leftScript.transform : null, _rightScript != null ? _rightScript.transform : null);
     }
 
+    // 블록 위에 올릴 것을 확률(%)로 고른다
     void Start()
     {
         _initPos = _thisTRS.position;
+        int rand = Random.Range(0, 100);
+        for (int i = 0; i < _blockTypeData.Length; i++)
+        {
+            if ((rand -= _blockTypeData[i]._percent) >= 0) continue;
+            _blockObjectType = _blockTypeData[i]._blockType;
+            KZSvCharacter character = KZPlayerData.GetInstance().PlayerCharacter;
+            if (_blockObjectType == BLOCK_OBJECT.MONSTER)
+            {
+                ZGExcelData_Monster[] group = ZGDataContainer.GetMonsterGroup(character.CurrentMap, character.CurrentStage);
+                ZGExcelData_Monster data = group[Random.Range(0, group.Length)];
+                _monsterTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab(data.PREFAB), _thisTRS);
+                _monsterTRS.GetComponent<ZGMonster>().Init(data);
+            }
+            else if (_blockObjectType == BLOCK_OBJECT.TRAP)
+            {
+                ZGExcelData_Trap[] traps = System.Array.FindAll(ZGDataContainer.GetTrapGroups(), x => x.STAGE <= character.CurrentMap);
+                ZGExcelData_Trap data = traps[Random.Range(0, traps.Length)];
+                _trapTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab(data.CODE), _thisTRS);
+                _trapTRS.GetComponent<ZGTrap>().SetZGStatus(data);
+            }
+            else if (_blockObjectType == BLOCK_OBJECT.CHEST)
+            {
+                _chestTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab("Chest"), _thisTRS);
+            }
+            else
+            {
+                MakeCoin();
+            }
+            return;
+        }
     }
 
     public void SetNextBlock(Transform left, Transform right)
@@ -40,9 +73,16 @@ public class ZGBlock : MonoBehaviour
         _rightScript = right != null ? right.GetComponent<ZGBlock>() : null;
     }
 
-    // ZGBlockManager.ChangeMonsterToGold 가 SendMessage 로 부른다
+    // 맵의 블록 표(Block)에서 금 > 은 > 동 순서로 확률(%)을 굴려 코인 양을 정한다 (ZGBlockManager.ChangeMonsterToGold 가 SendMessage 로도 부른다)
     void MakeCoin()
     {
-        throw new System.NotImplementedException();
+        _blockObjectType = BLOCK_OBJECT.COIN;
+        ZGExcelData_Block data = ZGDataContainer.GetExcelData("Block", "BLOCK_" + KZPlayerData.GetInstance().PlayerCharacter.CurrentMap) as ZGExcelData_Block;
+        float rand = Random.Range(0f, 100f);
+        if ((rand -= data.GOLD_RATE) < 0) _coin = Random.Range(data.GOLD_MIN, data.GOLD_MAX + 1);
+        else if ((rand -= data.SILVER_RATE) < 0) _coin = Random.Range(data.SILVER_MIN, data.SILVER_MAX + 1);
+        else if ((rand -= data.BRONZE_RATE) < 0) _coin = Random.Range(data.BRONZE_MIN, data.BRONZE_MAX + 1);
+        else return;
+        _coinTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab("Coin"), _thisTRS);
     }
 }

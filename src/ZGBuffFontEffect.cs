@@ -16,7 +16,7 @@ public class ZGBuffFontEffect : MonoBehaviour
     System.Action _call;
 
 	// Use this for initialization
-	System.Collections.IEnumerable Start () {
+	System.Collections.IEnumerator Start () {
 		yield return null;
         if(gameObject.name.Contains("LevelUp"))
         {

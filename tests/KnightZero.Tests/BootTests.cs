@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,5 +15,95 @@ public class BootTests : GameTest
         Engine.Run(0.5f);
         Assert.Equal("Logo", Engine.SceneName);
         Assert.True(logo.alpha > before && logo.alpha < 1f);
+    }
+
+    static void RunUntil(string scene)
+    {
+        for (int i = 0; i < 900 && (Engine.SceneName != scene || scene != "Loading" && Engine.FindAll<KZLoadingScene>().Count > 0); i++) Engine.Frame();
+        Assert.Equal(scene, Engine.SceneName);
+    }
+
+    [Fact]
+    public void FirstBootPlaysOpeningCartoonThenMainMenuAndNextBootGoesStraightOn()
+    {
+        Load("Logo");
+        RunUntil("Cartoon");
+        KZPlayerData pd = KZPlayerData.GetInstance();
+        Assert.Equal("SW1", pd._zig.WeaponList[0].Code);
+        Assert.Equal("SP1", pd._zag.WeaponList[0].Code);
+        Assert.Equal(6, pd._zig.ArtifactList.Count(x => x != null));
+        Assert.Equal("HM1", pd._zag.GetItem(enumKZItemType.HELMET).Code);
+        Assert.All(pd._zig._dquestList, q => Assert.Equal("D", q.Gubun));
+        Assert.All(pd._zag._wquestList, q => Assert.Equal("W", q.Gubun));
+        Assert.Equal("ANI_Openning", KZCartoon.CarToonKey);
+        Assert.Equal("Long ago, the Zero Knights fell...", Engine.FindAll<UILabel>().Single(l => l.gameObject.activeSelf).text);
+        RunUntil("MainMenu");
+        Host.Click("MainMenu", "Clk_Start", Console.Out);
+        Assert.Equal("Lobby", KZLoading.NextSceneName);
+
+        Restart();
+        Boot();
+        Assert.Equal("MainMenu", Engine.SceneName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void LoadingShowsTipAndRisingPercentThenNextSceneThenEndAction()
+    {
+        Boot();
+        bool ended = false;
+        KZLoading.LoadLevel("MainMenu", () => ended = Engine.SceneName == "MainMenu");
+        Engine.Frame();
+        KZLoadingScene loading = Engine.FindAll<KZLoadingScene>().Single();
+        Assert.DoesNotContain("ID_TIP", loading._tip.text);
+        Assert.True(loading._titleLoading.activeSelf && !loading._defaultLoading.activeSelf);
+        int last = -1;
+        for (int i = 0; i < 100 && !ended; i++)
+        {
+            int percent = int.Parse(loading._percent[0].text.TrimEnd('%'));
+            Assert.True(percent >= last);
+            last = percent;
+            Engine.Frame();
+        }
+        Assert.True(ended);
+        Assert.Equal("100%", loading._percent[0].text);
+        Engine.Frame();
+        Assert.Empty(Engine.FindAll<KZLoadingScene>());
+        Assert.Equal("", KZLoading.NextSceneName);
+    }
+
+    // From the cartoon to the Loading scene that takes the player on: a tap once it has ended, or its 10 s timer.
+    static string CartoonThen(bool tap)
+    {
+        RunUntil("Cartoon");
+        Engine.Run(tap ? 3.2f : 12.5f);
+        Assert.Equal("Cartoon", Engine.SceneName);
+        if (tap) { Input.Tap(); Engine.Frame(); Assert.Equal("Loading", Engine.SceneName); }
+        RunUntil("Loading");
+        return KZLoading.NextSceneName;
+    }
+
+    [Fact]
+    public void StageCartoonsPlayOnceInBeforeTheStageAndOutAfterIt()
+    {
+        Boot();
+        KZPlayerData pd = KZPlayerData.GetInstance();
+        pd.SelectCharacter(enumKZCHARACTER.ZIG);
+        Assert.False(KZCartoon.IsCartoon_In(1, 1));
+        Assert.True(KZCartoon.IsCartoon_In(1, 2));
+        Assert.False(KZCartoon.IsCartoon_Out(1, 2));
+        KZCartoon.CartoonPlay(1, 2);
+        Assert.Equal("PlayScene", CartoonThen(true));
+        Assert.False(KZCartoon.IsCartoon_In(1, 2));
+        Assert.True(KZCartoon.IsCheckedCartoon("ANI_ZIG_1_in"));
+
+        Assert.True(KZCartoon.IsCartoon_Out(1, 10));
+        KZCartoon.CartoonPlay(1, 10);
+        Assert.Equal("Lobby", CartoonThen(false));
+        Assert.False(KZCartoon.IsCartoon_Out(1, 10));
+
+        pd.SelectCharacter(enumKZCHARACTER.ZAG);
+        Assert.True(KZCartoon.IsCartoon_In(1, 2));
+        Assert.Empty(Engine.Exceptions);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -14,8 +15,32 @@ public abstract class GameTest : IDisposable
     {
         Directory.CreateDirectory(DataPath);
         Application.persistentDataPath = DataPath;
+        Restart();
+    }
+
+    // The program started again on the same device: no objects, and none of the game's singletons, which outlive scenes.
+    protected static void Restart()
+    {
         Engine.Reset();
         Scenes.RegisterAll();
+        typeof(KZPlayerData).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(ZGSoundMgr).GetField("_init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+    }
+
+    // Boots as after the logo: tables, the player's save, then on to the opening cartoon or the main menu.
+    protected static void Boot()
+    {
+        Load("Data Scene");
+        for (int i = 0; i < 300 && (Engine.SceneName is not ("Cartoon" or "MainMenu") || Engine.FindAll<KZLoadingScene>().Count > 0); i++) Engine.Frame();
+    }
+
+    // Boots and opens the Lobby; a knight named ("ZIG", "ZAG") is picked on the character panel as a tap does.
+    protected static KZLobby BootToLobby(string knight = null)
+    {
+        Boot();
+        Load("Lobby");
+        if (knight != null) Host.Click("UI Root/_characterUI/root/" + knight, "Clk_SelectOk_" + knight, Console.Out);
+        return KZLobby.instance;
     }
 
     protected static void Load(string scene)

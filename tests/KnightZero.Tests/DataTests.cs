@@ -1,0 +1,90 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class DataTests : GameTest
+{
+    [Fact]
+    public void TablesAnswerLookupsAndTextsAreLocalised()
+    {
+        Boot();
+        var sword = (ZGExcelData_Item)ZGDataContainer.GetExcelData("Weapon", "SW3", "SWORD");
+        Assert.Equal(("GEM", 30, 15), (sword.BUY_TYPE, sword.BUY_CNT, sword.REQUIRE_STAR));
+        Assert.Null(ZGDataContainer.GetExcelData("Weapon", "SW3", "SPEAR"));
+        Assert.Null(ZGDataContainer.GetExcelData("Monster", "NOPE"));
+        for (int map = 1; map <= KZPlayerData.MAP_MAX_COUNT; map++)
+        {
+            Assert.Equal(STAGE_TYPE.Boss, ZGDataContainer.GetStageType(map, 10));
+            Assert.True(ZGDataContainer.GetTimeData(map, 9, enumStageLevel.HELL) > 0);
+            Assert.Equal(OBJECT_TYPE.BOSS, ZGDataContainer.GetMonsterBoss(map, 10).TYPE);
+        }
+        Assert.Contains(ZGDataContainer.GetRewardData(2, 10), r => r._type == enumKZSellType.GEM);
+        tagKZRewardData coin = ZGDataContainer.GetRewardData(2, 3).Single(r => r._type == enumKZSellType.COIN);
+        Assert.Equal(150, coin.GetValueToStar(3));
+        Assert.Equal(ZGDataContainer.GetExp(50), ZGDataContainer.GetExp(99));
+        Assert.True(ZGDataContainer.GetExp(2) > ZGDataContainer.GetExp(1));
+        for (int rotation = 1; rotation <= 3; rotation++)
+            Assert.Equal(Enumerable.Range(1, 28), ZGDataContainer.AttendEvent1Data(rotation).Select(d => d.NUMBER));
+        Assert.Equal("Hold the shield to block.", ZGDataContainer.GetTutorialData("Shield").TEXT);
+        Assert.Equal(5, ZGDataContainer.GetDarkShopData().Select(g => g.item).Distinct().Count());
+        Assert.Equal("HM3", ZGDataContainer.GetSprite("HM3").name);
+        Assert.NotNull(HRResourceManager.GetResource("Lobby", "Effect/UI/EnchantSuccess01"));
+        ZGSoundMgr.ChangeBGMSound(3);
+        Assert.Equal("bgm_3", ZGSoundMgr.BGM.CODE);
+        Assert.Equal("OK", ZGLocalize.Text("ID_OK"));
+        Assert.Equal("Short Sword", ZGLocalize.Text("SW1"));
+        Assert.Equal("ID_NOPE", ZGLocalize.Text("ID_NOPE"));
+    }
+
+    [Fact]
+    public void CsvCellsMayHoldQuotedCommasQuotesAndLineBreaks()
+    {
+        var rows = ZKCSVReader.Parse("A, B\r\n\"x, y\",\"say \"\"hi\"\"\"\r\n\r\n\"two\nlines\"\n");
+        Assert.Equal(2, rows.Count);
+        Assert.Equal(("x, y", "say \"hi\""), ((string)rows[0]["A"], (string)rows[0]["B"]));
+        Assert.Equal(("two\nlines", ""), ((string)rows[1]["A"], (string)rows[1]["B"]));
+    }
+
+    [Fact]
+    public void MissionsAreDrawnPerLevelBandAndRerolledOnceADay()
+    {
+        Boot();
+        KZQuestData[] daily = ZGDataContainer.GetQuestData(1, "D", 1), weekly = ZGDataContainer.GetQuestData(20, "W", 1);
+        Assert.Equal(5, daily.Select(q => q.questType).Distinct().Count());
+        Assert.All(daily, q => Assert.Equal(("D", 1), (q.gubun, q.minLevel)));
+        Assert.All(weekly, q => Assert.Equal(("W", 11), (q.gubun, q.minLevel)));
+
+        KZPlayerData pd = KZPlayerData.GetInstance();
+        pd.SelectCharacter(enumKZCHARACTER.ZIG);
+        KZSvQuest kept = pd._zig._dquestList[0];
+        new GameObject("Attend").AddComponent<KZAttendEvent>();
+        KZAttendEvent._instance.CheckAttendEvent();
+        KZAttendEvent._instance.CheckAttendEvent();
+        Assert.Equal(new[] { true, false }, pd._player.AttendList.Take(2).Select(a => a.isAttend));
+        Assert.Equal(200, pd.Coin);
+        pd.AlwaysInit();
+        Assert.Same(kept, pd._zig._dquestList[0]);
+        PlayerPrefs.SetString("AttendEventDate", System.DateTime.Today.AddDays(-1).ToString());
+        pd.AlwaysInit();
+        Assert.NotSame(kept, pd._zig._dquestList[0]);
+    }
+
+    [Fact]
+    public void ProgressCountsOnMatchingMissionsAndAchievements()
+    {
+        Boot();
+        KZPlayerData pd = KZPlayerData.GetInstance();
+        pd.SelectCharacter(enumKZCHARACTER.ZIG);
+        KZSvCharacter zig = pd.PlayerCharacter;
+        zig._dquestList[0] = new KZSvQuest { Type = "GET_COIN", TargetCount = 500 };
+        zig._dquestList[1] = new KZSvQuest { Type = "USE_POTION", TargetCount = 1 };
+        pd.TakeIngredient(enumKZSellType.COIN, 300);
+        Assert.False(zig._dquestList[0].isClear);
+        pd.TakeIngredient(enumKZSellType.COIN, 300);
+        Assert.Equal((500, true), (zig._dquestList[0].Count, zig._dquestList[0].isClear));
+        Assert.Equal(0, zig._dquestList[1].Count);
+        for (int i = 0; i < 5; i++) zig.SetAchievementAdd(ACHIVEMENT_TYPE.ENCHANT, "EnchantWeapon");
+        Assert.Equal(2, zig.GetAchieve("EnchantWeapon").ClearStep("EnchantWeapon"));
+        Assert.Equal(0, zig.GetAchieve("EnchantHelmet").Count);
+    }
+}

@@ -1,0 +1,254 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J15 (boss, fever, buffs, fire and weather, stage types, screen mode) and J17 (the death knight's mini-game).
+public class StageModeTests : GameTest
+{
+    static KZSvCharacter Knight => KZPlayerData.GetInstance().PlayerCharacter;
+    static ZGPlayer Player => ZGPlayer.player;
+    static ZGBlock Current => ZGBlockManager._currentBlock;
+    static KZBossMonster Boss => Engine.FindAll<KZBossMonster>().FirstOrDefault();
+    static KZClearDefeat EndPopup => Engine.FindAll<KZClearDefeat>().FirstOrDefault();
+
+    static void StartStage(int map, int stage, int seed = 1)
+    {
+        Boot();
+        PlayerPrefs.SetString("TUTORIAL_PLAY", "Y");
+        KZFeverUI.FeverEnd();
+        KZPlayerData.GetInstance().SelectCharacter(enumKZCHARACTER.ZIG);
+        Knight.CurrentMap = map; Knight.CurrentStage = stage; Knight.CurrentStageLevel = 0;
+        Knight.GetStat().LEVEL = 30;
+        Random.InitState(seed);
+        Load("PlayScene");
+        Engine.Run(0.2f);
+    }
+
+    // Taps along the path (the side that has a block) until the condition holds or the stage ends; a monster ahead is hit until it falls.
+    static void Walk(System.Func<bool> until = null, int taps = 300)
+    {
+        for (int i = 0; i < taps && Player._isPlay && (until == null || !until()); i++)
+        {
+            if ((Current._leftScript != null) != (Player._reverseBuff.BUFF == PLAYER_BUFF.REVERSE)) Player.Clk_Left(); else Player.Clk_RIght();
+            Engine.Frame();
+        }
+    }
+
+    // a weekly quest of the type, counted from 0
+    static KZSvQuest Quest(string type) => Knight._wquestList[0] = new KZSvQuest { Type = type, TargetCount = 9 };
+
+    [Fact]
+    public void BossStageEndsWithTheBossDefeatedAndNextGoesToTheNextMap()
+    {
+        StartStage(1, 10);
+        Walk(() => Boss != null);
+        Assert.Equal("B01", Boss._monsterData.CODE);
+        Assert.Same(Boss.transform, ((ZGBlock)Boss.transform.parent.GetComponent<ZGBlock>())._monsterTRS);
+        Engine.Run(1.5f);
+        Assert.True(GameObject.Find("Background/_bossEffect") != null);
+        KZSvQuest quest = Quest("CLEAR_BOSS");
+        Walk();
+        Assert.Null(Boss);
+        Assert.Equal(BLOCK_TYPE.GOAL, Current._blockType);
+        Assert.Equal(STAGE_TYPE.Boss, ZGBlockManager._stageType);
+        Assert.Equal(1, quest.Count);
+        EndPopup.Clk_Next();
+        Assert.Equal((2, 1), (Knight.CurrentMap, Knight.CurrentStage));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Brings the death knight (map 22) to half HP: his skill opens the mini-game and locks the knight; returns the buttons lit in the show, in order.
+    static List<string> DeathKnightSkill()
+    {
+        StartStage(22, 10);
+        Walk(() => Boss != null);
+        Walk(() => Engine.FindAll<KZDeathKnightModeUI>().Count > 0);
+        Assert.True(Boss._monsterData.HP * 2 <= 1200);
+        Assert.False(Boss.enabled);
+        Vector3 pos = Player.cachedTransform.position;
+        Player.Clk_Left(); Player.Clk_RIght();
+        Assert.Equal(pos, Player.cachedTransform.position);
+        var lit = new List<string>();
+        for (int i = 0; i < 150; i++)
+        {
+            Engine.Frame();
+            foreach (UILabel label in Engine.FindAll<UILabel>().Where(l => l.text.StartsWith("B") && l.transform.parent.parent.name == "Buttons"))
+                if (lit.LastOrDefault() != label.text) lit.Add(label.text);
+        }
+        return lit;
+    }
+
+    static void Tap(string button) => Host.Click("UI Root/HUD/DeathModeObject(Clone)/Mode/Buttons/" + button, "Clk_Button", System.Console.Out);
+
+    [Fact]
+    public void DeathKnightSkillSolvedFreesTheKnight()
+    {
+        List<string> lit = DeathKnightSkill();
+        Assert.Equal(2, lit.Count);
+        foreach (string button in lit) Tap(button);
+        Assert.Equal("DK_Face_Complete", GameObject.Find("UI Root/HUD/DeathModeObject(Clone)/Mode/Face").GetComponent<UISprite>().spriteName);
+        Engine.Run(1f);
+        Assert.Null(GameObject.Find("UI Root/HUD/DeathModeObject(Clone)"));
+        Assert.True(Boss.enabled);
+        Assert.Empty(Engine.FindAll<KZBossDeathKnightSkillAni>());
+        int hp = Boss._monsterData.HP;
+        Player.Clk_Left(); Player.Clk_RIght();
+        Assert.True(Boss._monsterData.HP < hp);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void DeathKnightSkillFailedStunsTheKnightForTheSkill()
+    {
+        List<string> lit = DeathKnightSkill();
+        Tap(new[] { "B1", "B2", "B3" }.First(b => b != lit[0]));
+        Assert.Equal("DK_Face_Fail", GameObject.Find("UI Root/HUD/DeathModeObject(Clone)/Mode/Face").GetComponent<UISprite>().spriteName);
+        Engine.Run(0.6f);
+        Assert.Single(Engine.FindAll<KZBossDeathKnightSkillAni>());
+        Assert.True(Player._stunEffect._playerStun.activeSelf);
+        Assert.True(Boss.enabled);
+        int hp = Boss._monsterData.HP;
+        Player.Clk_Left(); Player.Clk_RIght();
+        Assert.Equal(hp, Boss._monsterData.HP);
+        Engine.Run(1.6f);
+        Assert.Empty(Engine.FindAll<KZBossDeathKnightSkillAni>());
+        Assert.False(Player._stunEffect._playerStun.activeSelf);
+        Player.Clk_Left(); Player.Clk_RIght();
+        Assert.True(Boss._monsterData.HP < hp);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SixClearsFillTheFeverAndTheNextStageIsTheFeverMap()
+    {
+        StartStage(1, 1);
+        for (int i = 0; i < 5; i++) Knight._feverData[i]._isGet = true;
+        Walk();
+        Assert.Equal("FEVER 6/6", GameObject.Find("UI Root/HUD/Fever/_letterLabel").GetComponent<UILabel>().text);
+        Assert.True(GameObject.Find("Player/Fever E2/_fontpSprite") != null);
+
+        KZSvQuest quest = Quest("ENTER_FEVER");
+        EndPopup.Clk_RePlay();
+        for (int i = 0; i < 100 && !(Engine.SceneName == "PlayScene" && Player._isPlay); i++) Engine.Frame();
+        Engine.Run(0.2f);
+        Assert.True(KZFeverUI.IsFever);
+        Assert.Equal(STAGE_TYPE.Fever, ZGBlockManager._stageType);
+        Assert.True(GameObject.Find("GamePlay/_feverObject") != null);
+        Assert.Equal(1, quest.Count);
+        Assert.Equal("FEVER 0/6", GameObject.Find("UI Root/HUD/Fever/_letterLabel").GetComponent<UILabel>().text);
+
+        Walk(() => KZFeverUI.IsFeverLastMap);
+        Assert.Equal(STAGE_TYPE.Normal, ZGBlockManager._stageType);
+        Assert.Null(GameObject.Find("GamePlay/_feverObject"));
+        Walk();
+        Assert.Equal(BLOCK_TYPE.GOAL, Current._blockType);
+        Assert.False(KZFeverUI.IsFever || KZFeverUI.IsFeverLastMap);
+        Assert.Equal("FEVER 0/6", GameObject.Find("UI Root/HUD/Fever/_letterLabel").GetComponent<UILabel>().text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AChestOnTheSafePathGivesABuffThatRunsOut()
+    {
+        StartStage(1, 5);
+        Walk(() => Player._shieldBuff.BUFF != PLAYER_BUFF.NONE || Player._reverseBuff.BUFF != PLAYER_BUFF.NONE);
+        Assert.StartsWith("Safe MID", Current.transform.parent.name);
+        ZGBUFFData buff = Player._shieldBuff.BUFF != PLAYER_BUFF.NONE ? Player._shieldBuff : Player._reverseBuff;
+        Assert.NotEqual(PLAYER_BUFF.NONE, buff.BUFF);
+        Assert.Null(Current._chestTRS);
+        Assert.Equal(buff.BUFF + " 10", Player._buffLabel.text);
+        Engine.Run(5f);
+        Assert.Equal(buff.BUFF + " 5", Player._buffLabel.text);
+        Engine.Run(5.1f);
+        Assert.Equal(PLAYER_BUFF.NONE, buff.BUFF);
+        Assert.Equal("", Player._buffLabel.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ShieldBuffBlocksDamageAndReverseSwapsTheSides()
+    {
+        StartStage(1, 1);
+        Player.OnBuff(PLAYER_BUFF.SHIELD);
+        Engine.Frame();
+        Assert.True(Player._shieldBuff._effectObject.activeSelf);
+        Player.TrapDamage();
+        Assert.Equal(Knight.MaxHP, Knight.HP);
+        Engine.Run(10f);
+        Assert.False(Player._shieldBuff._effectObject.activeSelf);
+        Player.TrapDamage();
+        Assert.Equal(Knight.MaxHP - Knight.MaxHP / 10, Knight.HP);
+
+        Player.OnBuff(PLAYER_BUFF.REVERSE);
+        Engine.Run(0.5f);
+        Assert.NotEqual(Color.white, Player._body.color);
+        ZGBlock next = Current._rightScript ?? Current._leftScript;
+        if (next == Current._rightScript) Player.Clk_Left(); else Player.Clk_RIght();
+        Assert.Same(next, Current);
+        Engine.Run(10f);
+        Assert.Equal(Color.white, Player._body.color);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void FireFallsOnTheKnightOnALavaMap()
+    {
+        StartStage(19, 1);
+        Assert.True(GameObject.Find("GamePlay/_lavaGroup") != null);
+        Assert.Null(GameObject.Find("GamePlay/_snowWeather"));
+        Assert.Null(GameObject.Find("GamePlay/Clouds/Cloud 1"));
+        Walk(() => Player.cachedTransform.position.z >= 1, 1);
+        int hp = Knight.HP;
+        for (int i = 0; i < 400 && Engine.FindAll<ZGMissile>().Count == 0; i++) Engine.Frame();
+        ZGMissile fire = Engine.FindAll<ZGMissile>().Single();
+        Assert.True(fire.transform.position.y > Player.cachedTransform.position.y);
+        Engine.Run(3f);
+        Assert.Empty(Engine.FindAll<ZGMissile>());
+        Assert.Equal(hp - Knight.MaxHP / 10, Knight.HP);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void TimeStageIsLostWhenTheHourglassRunsOut()
+    {
+        StartStage(1, 4);
+        Assert.Equal("Time attack: beat the clock!", KZPopup.Instance.tutorialLabel.text);
+        Assert.Equal("29", ZGUIManager._instance._hourglassProc._timeLabel.text);
+        Engine.Run(29.5f);
+        Assert.False(Player._isPlay);
+        Assert.Equal("defeat", EndPopup._messageSprite.spriteName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void InvisiStageHidesThePathAndCountsTheTransparentClear()
+    {
+        StartStage(1, 7);
+        Assert.True(GameObject.Find("GamePlay/ZombieScreen/_screen") != null);
+        KZSvQuest quest = Quest("CLEAR_TRANSPARENT");
+        Walk();
+        Assert.Equal(BLOCK_TYPE.GOAL, Current._blockType);
+        Assert.Equal(1, quest.Count);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ScreenModeSwitchesBetweenLandscapeAndPortrait()
+    {
+        StartStage(1, 1);
+        ZGGamePlay.INSTANCE.Clk_ScreenModeChange();
+        Engine.Run(0.6f);
+        Assert.Equal((int)ScreenOrientation.Portrait, PlayerPrefs.GetInt("ScrreenMode"));
+        Assert.Equal(1.3f, Camera.main.orthographicSize);
+        Assert.True(GameObject.Find("UI Root/HUD/Portrait") != null);
+        Assert.Null(GameObject.Find("UI Root/HUD/Landscape"));
+        Assert.Equal(1.3f / 0.85f, GameObject.Find("Background").transform.localScale.x, 3);
+        ZGGamePlay.INSTANCE.Clk_ScreenModeChange();
+        Engine.Run(0.6f);
+        Assert.Equal(0.85f, Camera.main.orthographicSize);
+        Assert.True(GameObject.Find("UI Root/HUD/Landscape") != null);
+        Assert.Equal(1f, GameObject.Find("Background").transform.localScale.x, 3);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
