@@ -8,7 +8,8 @@ public static partial class Scenes
         GameObject ui = Make("UI Root");
         KZLobby lobby = ui.AddComponent<KZLobby>();
         ui.AddComponent<KZPause>();
-        ui.AddComponent<KZTutorialLobby>();
+        KZTutorialLobby tutorial = ui.AddComponent<KZTutorialLobby>();
+        tutorial._guide = System.Array.ConvertAll("Upgrade|Change (weapon)|Close|Enchant (weapon)|Lobby|Start|Stage1|Normal, then Go".Split('|'), step => Hint(Make("Guide", ui.transform), "Tap " + step));
         ui.AddComponent<KZAttendEvent>();
         ui.AddComponent<KZUIEffect>();
         foreach (KZLobby_Base panel in new KZLobby_Base[] { lobby._lobbyUI, lobby._characterUI, lobby._upgradeUI, lobby._shopUI, lobby._darkShopUI, lobby._achiveUI, lobby._popUpUI, lobby._inventory, lobby._mapUI, lobby._couponUI })

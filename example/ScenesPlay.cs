@@ -14,6 +14,9 @@ public static partial class Scenes
         for (int i = 0; i < blocks._startPattern.Length; i++) blocks._startPattern[i] = Pattern(patterns, "Start " + (i + 1), "RL", "-CC");
         blocks._safePattern_MID = Pattern(patterns, "Safe MID", "LR", "CCC");
         blocks._safePattern_END = Pattern(patterns, "Safe END", "RR", "CCG");
+        // the first-time stage: right, left, a trap, a monster, the angel, the goal, as KZTutorialPlay's steps wait for them
+        blocks._tutorialPattern = Pattern(patterns, "Tutorial", "RRLLRRRRRRRR", "------T--M--G");
+        blocks._tutorialPattern._blockList[11]._blockTypeData = new[] { Kind(BLOCK_OBJECT.ANGEL, 100) };
         ZGBlockPattern[] pool = { Pattern(patterns, "Path A", "RRLRLLR", "????????"), Pattern(patterns, "Path B", "LLRLRRL", "????????"), Pattern(patterns, "Path C", "RLLRRLRL", "?????????") };
         for (int map = 0; map < KZPlayerData.MAP_MAX_COUNT; map++)
             for (int stage = 0; stage < KZPlayerData.STAGE_MAX_COUNT; stage++)
@@ -77,6 +80,18 @@ public static partial class Scenes
         KZTutorialPlay tutorial = Make("Tutorial", ui.transform).AddComponent<KZTutorialPlay>();
         tutorial._clearObject = end;
         manager._stageAction._tutorialPlay = tutorial;
+        // it shows and hides the HUD's buttons, with a hint beside the one to use
+        tutorial._leftTouch = buttons.transform.Find("Left").gameObject;
+        tutorial._rightTouch = buttons.transform.Find("Right").gameObject;
+        tutorial._shieldGameObject = buttons.transform.Find("Shield").gameObject;
+        tutorial._potionGameObject = buttons.transform.Find("Potion").gameObject;
+        tutorial._shieldMove = new[] { Make("Shield Hint", tutorial.transform) };
+        tutorial._counterMove = new[] { Make("Counter Hint", tutorial.transform) };
+        Hint(tutorial._rightMove, "Tap Right");
+        Hint(tutorial._leftMove, "Tap Left");
+        Hint(tutorial._potionMove, "Tap Potion");
+        Hint(tutorial._shieldMove[0], "Hold Shield");
+        Hint(tutorial._counterMove[0], "Hold Shield: each block strikes back");
         KZItemUnlock unlock = Make("ItemUnlock", ui.transform).AddComponent<KZItemUnlock>();
         Under(unlock.popup, unlock.itemLabel);
         KZPopup popup = Make("Popup", ui.transform).AddComponent<KZPopup>();
@@ -106,6 +121,14 @@ public static partial class Scenes
         }
         pattern._lastBlockList = new[] { pattern._blockList[what.Length - 1] };
         return pattern;
+    }
+
+    // a tutorial's pointer at the button to use: hidden until its step
+    public static GameObject Hint(GameObject hint, string text)
+    {
+        hint.AddComponent<UILabel>().text = "> " + text;
+        hint.SetActive(false);
+        return hint;
     }
 
     static ZGBlockTypeData Kind(BLOCK_OBJECT kind, int percent)

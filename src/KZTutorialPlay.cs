@@ -271,7 +271,7 @@ public class KZTutorialPlay : MonoBehaviour
         _mon._monsterData.ASPD = 99999f;
 
         _rightMove.SetActive(false);
-        _rightMove.SetActive(false);
+        _rightTouch.SetActive(false);
 
         KZPopup.Instance.OnOpenTutorial("Monster", MonsterAttackReady);
     }
@@ -279,7 +279,7 @@ public class KZTutorialPlay : MonoBehaviour
     private void MonsterAttackReady()
     {
         _rightMove.SetActive(true);
-        _rightMove.SetActive(true);
+        _rightTouch.SetActive(true);
     }
 
     public static void MonsterAttack()
@@ -293,7 +293,7 @@ public class KZTutorialPlay : MonoBehaviour
             _instance._monsterAttack = true;
 
             _instance._rightMove.SetActive(false);
-            _instance._rightMove.SetActive(false);
+            _instance._rightTouch.SetActive(false);
         }
     }
 

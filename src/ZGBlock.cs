@@ -57,6 +57,10 @@ public class ZGBlock : MonoBehaviour
             {
                 _chestTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab("Chest"), _thisTRS);
             }
+            else if (_blockObjectType == BLOCK_OBJECT.ANGEL)
+            {
+                _angelTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab("Angel"), _thisTRS);
+            }
             else
             {
                 MakeCoin();

@@ -45,5 +45,6 @@ public class ZGMonster : MonoBehaviour
         Destroy(gameObject);
         ZGPlayer.player.GetCoin(_monsterData.COIN, _block._thisTRS.position);
         ZGPlayer.player.Expup(_monsterData.EXP);
+        if (KZTutorialPlay.IsTutorial) KZTutorialPlay.MonsterKillOk();
     }
 }

@@ -111,6 +111,7 @@ public class ZGPlayer : MonoBehaviour
         ZGBlock next = isLeft ? ZGBlockManager._currentBlock._leftScript : ZGBlockManager._currentBlock._rightScript;
         if (next != null && next._monsterTRS != null)
         {
+            if (KZTutorialPlay.IsTutorial) KZTutorialPlay.MonsterAttack();
             next._monsterTRS.GetComponent<ZGMonster>().Damage(KZPlayerData.GetInstance().PlayerCharacter.TotalAttack());
             return;
         }
@@ -140,7 +141,13 @@ public class ZGPlayer : MonoBehaviour
         }
 
         KZSvCharacter character = KZPlayerData.GetInstance().PlayerCharacter;
-        if (block._blockType == BLOCK_TYPE.GOAL)
+        if (block._blockType == BLOCK_TYPE.GOAL && KZTutorialPlay.IsTutorial)
+        {
+            // 튜토리얼의 GOAL: 결과 없이 끝나고, KZTutorialPlay 의 마지막 안내가 로비로 보낸다
+            _isPlay = false;
+            PlayerPrefs.SetString("TUTORIAL_PLAY", "Y");
+        }
+        else if (block._blockType == BLOCK_TYPE.GOAL)
         {
             KZFeverUI.AddLetter();
             ZGUIManager._instance.StageEnd(true);
@@ -159,12 +166,18 @@ public class ZGPlayer : MonoBehaviour
         }
     }
 
-    // 바로 앞 몬스터의 공격: 방패를 들고 있으면 막는다
+    // 바로 앞 몬스터의 공격: 방패를 들고 있으면 막는다 (튜토리얼의 반격 단계에서는 막고 나서 반격한다)
     public void OnAttacked(ZGMonster monster)
     {
         if (_isShield)
         {
             PlayerQuestInGameCheckedClass.BLOCKING();
+            if (KZTutorialPlay.IsCounterPossible)
+            {
+                KZTutorialPlay.CounterOK();
+                monster.Damage(KZPlayerData.GetInstance().PlayerCharacter.TotalAttack());
+            }
+            if (KZTutorialPlay.IsTutorial) KZTutorialPlay.ShieldOK();
             return;
         }
         if (_shieldBuff.BUFF != PLAYER_BUFF.NONE) return;
@@ -176,6 +189,7 @@ public class ZGPlayer : MonoBehaviour
         if (_shieldBuff.BUFF != PLAYER_BUFF.NONE) return;
         PlayerQuestInGameCheckedClass.CLEAR_NO_TRAP = false;
         Damage(KZPlayerData.GetInstance().PlayerCharacter.MaxHP / 10);
+        if (KZTutorialPlay.IsTutorial) KZTutorialPlay.TrapDamage();
     }
 
     // 모든 피해는 여기로: HP 감소, 깜빡임, HP 0 이면 패배

@@ -25,6 +25,7 @@ public abstract class GameTest : IDisposable
         Scenes.RegisterAll();
         typeof(KZPlayerData).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(ZGSoundMgr).GetField("_init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        KZTutorial.TutorialPlay = KZTutorialLobby.isTutorial = KZTutorialPlay.IsTutorial = false;
     }
 
     // Boots as after the logo: tables, the player's save, then on to the opening cartoon or the main menu.
@@ -34,10 +35,12 @@ public abstract class GameTest : IDisposable
         for (int i = 0; i < 300 && (Engine.SceneName is not ("Cartoon" or "MainMenu") || Engine.FindAll<KZLoadingScene>().Count > 0); i++) Engine.Frame();
     }
 
-    // Boots and opens the Lobby; a knight named ("ZIG", "ZAG") is picked on the character panel as a tap does.
+    // Boots and opens the Lobby of a player past the tutorials; a knight named ("ZIG", "ZAG") is picked on the character panel as a tap does.
     protected static KZLobby BootToLobby(string knight = null)
     {
         Boot();
+        PlayerPrefs.SetString("TUTORIAL_PLAY", "Y");
+        PlayerPrefs.SetString("TUTORIAL_LOBBY", "Y");
         Load("Lobby");
         if (knight != null) Host.Click("UI Root/_characterUI/root/" + knight, "Clk_SelectOk_" + knight, Console.Out);
         return KZLobby.instance;

@@ -70,7 +70,7 @@ public class ItemTests : GameTest
     public void UpgradeEnchantsUntilTheCoinsRunShortThenEvolvesAndTheStatsRise()
     {
         KZLobby lobby = BootToLobby("ZIG");
-        Data.Coin = 5800 + 400;   // twenty enchants of the Short Sword cost 100 + 20 x (0..19)
+        Data.Coin = 4800 + 400;   // twenty enchants of the Short Sword cost 50 + 20 x (0..19)
         Data.Gem = 5;
         Tap("UI Root", "Clk_Upgrade");
         Assert.Equal("+ 10", lobby._upgradeUI.attItem.text);
@@ -86,7 +86,7 @@ public class ItemTests : GameTest
         Assert.Equal((0, 2, 0), (sword.EnchantValue, sword.CurrentGrade, Data.Gem));
         Assert.Equal("+ 35", lobby._upgradeUI.attItem.text);
         Assert.NotNull(GameObject.Find("EvolutionSuccess01(Clone)"));
-        Assert.Equal("500", lobby._upgradeUI.sword.Price.text);
+        Assert.Equal("450", lobby._upgradeUI.sword.Price.text);
 
         Tap("UI Root", "Clk_EnchantWeapon");
         Assert.Equal("Not enough coins.", Popup(lobby));
@@ -170,7 +170,7 @@ public class ItemTests : GameTest
         {
             int gem = Data.Gem, coin = Data.Coin, total = sword.EnchantValueTotal;
             if (sword.isEvolution) { Assert.True(sword.Evolution(null, lobby.transform)); evolutions.Add(gem - Data.Gem); }
-            else { Assert.True(sword.Enchant(null, lobby.transform)); Assert.Equal(100 + 20 * total, coin - Data.Coin); }
+            else { Assert.True(sword.Enchant(null, lobby.transform)); Assert.Equal(50 + 20 * total, coin - Data.Coin); }
         }
         Assert.Equal(new[] { 5, 10, 15, 20 }, evolutions);
         Assert.Equal((100, 5), (sword.EnchantValueTotal, sword.CurrentGrade));
