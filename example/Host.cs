@@ -62,7 +62,7 @@ public static class Host
         return false;
     }
 
-    public static void Show(TextWriter output)
+    static void Show(TextWriter output)
     {
         output.WriteLine("[" + Engine.SceneName + "]");
         foreach (UILabel label in Engine.FindAll<UILabel>().Where(l => l.enabled && !string.IsNullOrEmpty(l.text)))

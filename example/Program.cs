@@ -1,6 +1,5 @@
 // The host: plays Unity's part for the game's scripts (builds the scenes, runs the frames, delivers taps and keys, shows the screen's labels).
 using System;
-using System.IO;
 using UnityEngine;
 
 public static class Program

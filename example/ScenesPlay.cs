@@ -26,6 +26,7 @@ public static partial class Scenes
                 blocks._blockPatterns.Add(new ZGBlockPatternContainer { _blockPattern = list, TAG = (map + 1) + "-" + (stage + 1) });
             }
 
+        play._slimeKingMissileSpriteList = new[] { new Sprite { name = "missile" } };
         ZGPlayer player = Make("Player").AddComponent<ZGPlayer>();
         player._damageEffect._changeColor = Color.red;
         GameObject camera = Make("Main Camera");
@@ -102,7 +103,7 @@ public static partial class Scenes
 
     // A pattern prefab: a chain of blocks, each step to the left (L) or right (R) of the one before.
     // What stands on each block: '-' nothing, 'C' coins, 'M' a monster, 'T' a trap, '?' the stage's mix, 'G' the goal.
-    public static ZGBlockPattern Pattern(Transform holder, string name, string path, string what)
+    static ZGBlockPattern Pattern(Transform holder, string name, string path, string what)
     {
         ZGBlockPattern pattern = Make(name, holder).AddComponent<ZGBlockPattern>();
         pattern._blockList = new ZGBlock[what.Length];
@@ -113,7 +114,7 @@ public static partial class Scenes
             ZGBlock block = pattern._blockList[i] = Make("Block " + i, pattern.transform).AddComponent<ZGBlock>();
             block.transform.localPosition = pos;
             block._blockType = what[i] == 'G' ? BLOCK_TYPE.GOAL : BLOCK_TYPE.NORMAL;
-            block._blockTypeData = what[i] == '?' ? new[] { Kind(BLOCK_OBJECT.MONSTER, 20), Kind(BLOCK_OBJECT.TRAP, 15), Kind(BLOCK_OBJECT.COIN, 40) }
+            block._blockTypeData = what[i] == '?' ? new[] { Kind(BLOCK_OBJECT.MONSTER, 20), Kind(BLOCK_OBJECT.TRAP, 15), Kind(BLOCK_OBJECT.COIN, 40), Kind(BLOCK_OBJECT.ATTACKER, 5) }
                 : what[i] == 'M' ? new[] { Kind(BLOCK_OBJECT.MONSTER, 100) } : what[i] == 'T' ? new[] { Kind(BLOCK_OBJECT.TRAP, 100) }
                 : what[i] == 'C' ? new[] { Kind(BLOCK_OBJECT.COIN, 100) } : new ZGBlockTypeData[0];
             if (i > 0 && path[i - 1] == 'L') pattern._blockList[i - 1]._leftScript = block;
@@ -124,7 +125,7 @@ public static partial class Scenes
     }
 
     // a tutorial's pointer at the button to use: hidden until its step
-    public static GameObject Hint(GameObject hint, string text)
+    static GameObject Hint(GameObject hint, string text)
     {
         hint.AddComponent<UILabel>().text = "> " + text;
         hint.SetActive(false);

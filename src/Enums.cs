@@ -1,5 +1,5 @@
 public enum ACHIVEMENT_TYPE { KILL, TAKE, ARRIVAL, ENCHANT, EVOLUTION, LEVELUP }
-public enum BLOCK_OBJECT { MONSTER, TRAP, COIN, CHEST, ANGEL }
+public enum BLOCK_OBJECT { MONSTER, TRAP, COIN, CHEST, ANGEL, ATTACKER }
 public enum BLOCK_TYPE { NORMAL, STRONG, GOAL }
 public enum enumKZCHARACTER { ZIG = 0, ZAG = 1, MAX = 2, NONE = 3 }
 public enum enumKZItemType { NONE, WEAPON, HELMET, ARMOR, ARTIFACT, ARTIFACT1, ARTIFACT2, POTION }
@@ -16,7 +16,7 @@ public enum enumKZSellType
     PIECE, DOUBLEBUFF, REWARD_ADS
 }
 public enum enumStageLevel { NORMAL, HARD, HELL }
-public enum ITEM_SKILL { NONE }
+public enum ITEM_SKILL { }
 public enum KNIGHT_ATTRIBUTE { NONE, DEFAULT, NORMAL, HIDDEN, PAY }
 public enum KNIGHT_SKILL { NONE, BOSS_COIN_DOUBLE, IMMUNITY_TRAP, CRITICAL, GETCOIN_50 }
 public enum LOBBY_TYPE { LOADING, PLAY, INVENTORY, UPGRADE, SHOP, DARKSHOP, QUEST, MAP, LOBBY_POPUP }
@@ -31,5 +31,5 @@ public enum QUEST_TYPE
 }
 public enum RANK_DEVICE_TYPE { NONE }
 public enum SOUND_TYPE { EFFECT }
-public enum STAGE_TYPE { Normal, Time, Invisi, Boss, Fever, NONE }
-public enum TRAP_TYPE { FIRE, PIKE }
+public enum STAGE_TYPE { Normal, Time, Invisi, Boss, Fever }
+public enum TRAP_TYPE { FIRE }

@@ -16,19 +16,12 @@ public class KZAttendEvent : MonoBehaviour
 		if ( PlayerPrefs.GetString("AttendEventDate") == today ) return;
 
 		KZPlayerData pd = KZPlayerData.GetInstance();
-		KZSvUserAttend1 attend = System.Array.Find(pd._player.AttendList, x => x != null && !x.isAttend);
-		if ( attend != null )
-		{
-			int day = attend.Day;
-			KZAttendEven1Data reward = System.Array.Find(ZGDataContainer.AttendEvent1Data(pd._player.AttendLotation), x => x.NUMBER == day);
-			pd._player.SetAttend1(day);
-			if ( reward != null )
-			{
-				Reward(pd, reward.TYPE1, reward.QUAN1);
-				Reward(pd, reward.TYPE2, reward.QUAN2);
-				Reward(pd, reward.TYPE3, reward.QUAN3);
-			}
-		}
+		int day = System.Array.Find(pd._player.AttendList, x => !x.isAttend).Day;
+		KZAttendEven1Data reward = System.Array.Find(ZGDataContainer.AttendEvent1Data(pd._player.AttendLotation), x => x.NUMBER == day);
+		pd._player.SetAttend1(day);
+		Reward(pd, reward.TYPE1, reward.QUAN1);
+		Reward(pd, reward.TYPE2, reward.QUAN2);
+		Reward(pd, reward.TYPE3, reward.QUAN3);
 
 		PlayerPrefs.SetString("AttendEventDate", today);
 		pd.Save();
@@ -36,7 +29,7 @@ public class KZAttendEvent : MonoBehaviour
 
 	static void Reward( KZPlayerData pd, enumKZSellType type, int quan )
 	{
-		if ( type == enumKZSellType.NONE || quan <= 0 ) return;
+		if ( type == enumKZSellType.NONE ) return;
 		pd.TakeIngredient(type, quan);
 		if ( KZLobby.instance != null ) KZLobby.instance.CreateRewordPrefab(type, quan);
 	}

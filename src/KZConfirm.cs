@@ -25,12 +25,13 @@ public class KZConfirm : MonoBehaviour
 
     public void Clk_OK()
     {
-        popup.SetActive(false);
+        Clk_Cancel();
         Callback();
     }
 
     public void Clk_Cancel()
     {
         popup.SetActive(false);
+        KZEscapeClass.Pop(Clk_Cancel);
     }
 }

@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections.Generic;
 
 public class KZExcelLoader_Cartoon : ZKCSVReader
@@ -11,7 +10,6 @@ public class KZExcelLoader_Cartoon : ZKCSVReader
 		foreach(Dictionary<string,object> var in data)
 		{
 			KZCartoonData info = new KZCartoonData();
-			info.NUMBER	= Int(var, "No");
 			info.CODE	= Str(var, "Code");
 			info.TYPE	= Str(var, "Type");
 			info.TEXT	= Str(var, "Text");

@@ -74,5 +74,6 @@ public class KZItemUnlock : MonoBehaviour
     public void Clk_Close()
     {
         popup.SetActive(false);
+        KZEscapeClass.Pop(Clk_Close);
     }
 }

@@ -31,8 +31,7 @@ public class KZPopup : MonoBehaviour
 
     public void OnOpenTutorial(string tutorialId, Action onClose)
     {
-        KZTutorialData data = ZGDataContainer.GetTutorialData(tutorialId);
-        tutorialLabel.text = data != null ? data.TEXT : tutorialId;
+        tutorialLabel.text = ZGDataContainer.GetTutorialData(tutorialId).TEXT;
         _tutorialClose = onClose;
         tutorial.SetActive(true);
         KZEscapeClass.Push(Clk_CloseTutorial);

@@ -20,7 +20,7 @@ public class ZGBlock : MonoBehaviour
     [System.NonSerialized] public Transform _angelTRS;
     [System.NonSerialized] public Transform _chestTRS;
     [System.NonSerialized] public Transform _coinTRS;
-    [System.NonSerialized] public int _coin;
+    public int _coin;
     public Vector3 _initPos;
 
     void Awake()
@@ -39,9 +39,11 @@ public class ZGBlock : MonoBehaviour
             if ((rand -= _blockTypeData[i]._percent) >= 0) continue;
             _blockObjectType = _blockTypeData[i]._blockType;
             KZSvCharacter character = KZPlayerData.GetInstance().PlayerCharacter;
-            if (_blockObjectType == BLOCK_OBJECT.MONSTER)
+            if (_blockObjectType == BLOCK_OBJECT.MONSTER || _blockObjectType == BLOCK_OBJECT.ATTACKER)
             {
-                ZGExcelData_Monster[] group = ZGDataContainer.GetMonsterGroup(character.CurrentMap, character.CurrentStage);
+                // 원거리 몬스터(Attacker)는 표에 그 맵의 행이 있을 때만 선다
+                ZGExcelData_Monster[] group = _blockObjectType == BLOCK_OBJECT.MONSTER ? ZGDataContainer.GetMonsterGroup(character.CurrentMap, character.CurrentStage) : ZGDataContainer.GetAttakerGroup(character.CurrentMap, character.CurrentStage);
+                if (group.Length == 0) return;
                 ZGExcelData_Monster data = group[Random.Range(0, group.Length)];
                 _monsterTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab(data.PREFAB), _thisTRS);
                 _monsterTRS.GetComponent<ZGMonster>().Init(data);

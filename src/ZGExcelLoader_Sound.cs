@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections.Generic;
 
 public class ZGExcelLoader_Sound : ZKCSVReader
@@ -11,13 +10,7 @@ public class ZGExcelLoader_Sound : ZKCSVReader
 		foreach(Dictionary<string,object> var in data)
 		{
 			ZGExcelData_Sound info = new ZGExcelData_Sound();
-			info.NUMBER		= Int(var, "No");
 			info.CODE		= Str(var, "Code");
-			info.NAME		= Str(var, "Name");
-			info.TYPE		= Enm<SOUND_TYPE>(var, "Type");
-			info.TARGET		= Str(var, "Target");
-			info.AUDIO_NAME	= Str(var, "Audio_Name");
-			info.VOLUME		= string.IsNullOrEmpty(Str(var, "Volume")) ? 1f : Flt(var, "Volume");
 
 			if ( !string.IsNullOrEmpty(info.CODE) )
 				_DataList.Add( info );

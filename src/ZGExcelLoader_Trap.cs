@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections.Generic;
 
 public class ZGExcelLoader_Trap : ZKCSVReader
@@ -11,10 +10,7 @@ public class ZGExcelLoader_Trap : ZKCSVReader
 		foreach(Dictionary<string,object> var in data)
 		{
 			ZGExcelData_Trap info = new ZGExcelData_Trap();
-			info.NUMBER		= Int(var, "No");
 			info.CODE		= Str(var, "Code");
-			info.NAME		= Str(var, "Name");
-			info.TYPE		= Enm<TRAP_TYPE>(var, "Type");
 			info.STAGE		= Int(var, "Stage");
 			info.STIME		= Flt(var, "STime");
 			info.ETIME		= Flt(var, "ETime");

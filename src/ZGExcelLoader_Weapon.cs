@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections.Generic;
 
 public class ZGExcelLoader_Weapon : ZKCSVReader
@@ -11,11 +10,9 @@ public class ZGExcelLoader_Weapon : ZKCSVReader
 		foreach(Dictionary<string,object> var in data)
 		{
 			ZGExcelData_Item info = new ZGExcelData_Item();
-			info.NUMBER			= Int(var, "No");
 			info.CODE			= Str(var, "Code");
-			info.NAME			= Str(var, "Name");
 			info.TYPE			= Str(var, "Type").ToUpper();
-			info.MAX_GRADE		= Mathf.Max(1, Int(var, "Max_Grade"));
+			info.MAX_GRADE		= Int(var, "Max_Grade");
 			info.BUY_TYPE		= Str(var, "Buy_Type");
 			info.BUY_CNT		= Int(var, "Buy_Cnt");
 			info.SKILL1			= Str(var, "Skill1");

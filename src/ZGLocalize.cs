@@ -12,14 +12,11 @@ public static class ZGLocalize
 		{
 			_table = new Dictionary<string, string>();
 			TextAsset asset = Resources.Load("Localize") as TextAsset;
-			if ( asset != null )
-			{
-				foreach ( Dictionary<string, object> row in ZKCSVReader.Parse(asset.text) )
-					_table[ row["ID"].ToString() ] = row["Text"].ToString();
-			}
+			foreach ( Dictionary<string, object> row in ZKCSVReader.Parse(asset.text) )
+				_table[ row["ID"].ToString() ] = row["Text"].ToString();
 		}
 
 		string text;
-		return id != null && _table.TryGetValue(id, out text) ? text : id;
+		return _table.TryGetValue(id, out text) ? text : id;
 	}
 }

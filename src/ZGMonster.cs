@@ -19,11 +19,12 @@ public class ZGMonster : MonoBehaviour
         _block = transform.parent.GetComponent<ZGBlock>();
     }
 
-    // 플레이어가 바로 앞 블록에 서 있으면 ASPD 초마다 공격한다
+    // 플레이어가 바로 앞 블록에 서 있으면 ASPD 초마다 공격한다. 원거리 몬스터(Attacker)는 DISTANCE 블록 안의 기사에게 투사체를 쏜다
     void Update()
     {
         ZGBlock current = ZGBlockManager._currentBlock;
-        if (ZGPlayer.player._isPlay == false || current == null || (current._leftScript != _block && current._rightScript != _block))
+        bool attacker = _monsterData.TYPE == OBJECT_TYPE.ATTACKER;
+        if (ZGPlayer.player._isPlay == false || current == null || (attacker ? Mathf.Abs(current._thisTRS.position.z - _block._thisTRS.position.z) > _monsterData.DISTANCE : current._leftScript != _block && current._rightScript != _block))
         {
             _attackTime = 0.0f;
             return;
@@ -32,7 +33,8 @@ public class ZGMonster : MonoBehaviour
         if (_attackTime >= _monsterData.ASPD)
         {
             _attackTime = 0.0f;
-            ZGPlayer.player.OnAttacked(this);
+            if (attacker) MonsterMissileManager.Fire(this);
+            else ZGPlayer.player.OnAttacked(this);
         }
     }
 

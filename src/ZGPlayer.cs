@@ -152,17 +152,11 @@ public class ZGPlayer : MonoBehaviour
             KZFeverUI.AddLetter();
             ZGUIManager._instance.StageEnd(true);
         }
-        else if (KZFeverUI.IsFever && block._left == null && block._right == null)
+        else if (block._left == null && block._right == null)
         {
-            KZFeverUI.FeverLastMap();
-        }
-        else if (block._left == null && block._right == null && ZGBlockManager.IsNextPattern(character.CurrentMap - 1, character.CurrentStage - 1))
-        {
-            ZGBlockManager.MakeNextPattern(block, character.CurrentMap - 1, character.CurrentStage - 1);
-        }
-        else if (ZGBlockManager.BOSS_MAP && block._left == null && block._right == null)
-        {
-            ZGBlockManager.MakeBossPattern(block, character.CurrentMap - 1);
+            if (KZFeverUI.IsFever) KZFeverUI.FeverLastMap();
+            else if (ZGBlockManager.IsNextPattern(character.CurrentMap - 1, character.CurrentStage - 1)) ZGBlockManager.MakeNextPattern(block, character.CurrentMap - 1, character.CurrentStage - 1);
+            else if (ZGBlockManager.BOSS_MAP) ZGBlockManager.MakeBossPattern(block, character.CurrentMap - 1);
         }
     }
 
@@ -193,7 +187,7 @@ public class ZGPlayer : MonoBehaviour
     }
 
     // 모든 피해는 여기로: HP 감소, 깜빡임, HP 0 이면 패배
-    public void Damage(int damage)
+    void Damage(int damage)
     {
         if (_isPlay == false) return;
 

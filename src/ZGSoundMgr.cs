@@ -6,11 +6,10 @@ public static class ZGSoundMgr
 	static bool _init = false;
 	static bool _bgmOn = true;
 	static bool _effectOn = true;
-	static ZGExcelData_Sound _bgm = null;
 
 	public static ZGExcelData_Sound LastEffect { get; private set; }
-	public static ZGExcelData_Sound BGM { get { return _bgm; } }
-	public static bool IsBGMPlaying { get { Init(); return _bgm != null && _bgmOn; } }
+	public static ZGExcelData_Sound BGM { get; private set; }
+	public static bool IsBGMPlaying { get { Init(); return BGM != null && _bgmOn; } }
 	public static bool IsEffectOn { get { Init(); return _effectOn; } }
 
 	static void Init()
@@ -41,7 +40,7 @@ public static class ZGSoundMgr
 
 	public static void ChangeBGMSound( string name )
 	{
-		_bgm = Find(name);
+		BGM = Find(name);
 	}
 
 	// 맵 구간별 배경음: bgm_1, bgm_2 ...
@@ -52,7 +51,7 @@ public static class ZGSoundMgr
 
 	public static void ChangeStopBGMSound()
 	{
-		_bgm = null;
+		BGM = null;
 	}
 
 	public static void StopBgmSound()

@@ -46,7 +46,7 @@ public class ZKCSVReader : MonoBehaviour, ISerializationCallbackReceiver
 				row.Add(cell.ToString()); cell.Length = 0;
 				rows.Add(row); row = new List<string>();
 			}
-			else if ( c != '\uFEFF' ) cell.Append(c);
+			else cell.Append(c);
 		}
 		if ( cell.Length > 0 || row.Count > 0 ) { row.Add(cell.ToString()); rows.Add(row); }
 

@@ -1,6 +1,5 @@
 // Stand-in for the NGUI plug-in: widgets keep their state, grids lay out children, tweens run on unscaled time.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
@@ -26,24 +25,13 @@ public class UIProgressBar : MonoBehaviour
 	public float value { get => _value; set => _value = Mathf.Clamp01(value); }
 }
 public class UIScrollView : MonoBehaviour { public void ResetPosition() { } }
+// NGUI's default layout: the active children in one row
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement;
-	public float cellWidth = 200, cellHeight = 200;
-	public int maxPerLine;
-	public bool sorting;
 	public void Reposition()
 	{
-		var list = new List<Transform>();
-		foreach (Transform t in transform) if (t.gameObject.activeSelf) list.Add(t);
-		if (sorting) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		for (int i = 0; i < list.Count; i++)
-		{
-			int a = maxPerLine > 0 ? i % maxPerLine : i, b = maxPerLine > 0 ? i / maxPerLine : 0;
-			if (arrangement == Arrangement.Vertical) (a, b) = (b, a);
-			list[i].localPosition = new Vector3(cellWidth * a, -b * cellHeight, list[i].localPosition.z);
-		}
+		int i = 0;
+		foreach (Transform t in transform) if (t.gameObject.activeSelf) t.localPosition = new Vector3(200 * i++, 0, t.localPosition.z);
 	}
 }
 public static class NGUITools
@@ -52,23 +40,19 @@ public static class NGUITools
 }
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { EaseIn, BounceIn, Linear, EaseOut, EaseInOut, BounceOut }
-	public enum Style { Once, Loop, PingPong }
-	public Method method = Method.Linear;
-	public Style style;
+	public enum Method { Linear, EaseIn, BounceIn }
+	public Method method;
 	public float duration = 1, delay;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
-	public float tweenFactor;
-	float _waited, _dir = 1;
+	float _f, _waited;
 	protected abstract void Sample(float t);
-	public void ResetToBeginning() { _waited = 0; tweenFactor = _dir > 0 ? 0 : 1; Apply(); }
-	public void PlayForward() => Play(true);
-	public void Play(bool forward) { _dir = forward ? 1 : -1; enabled = true; }
+	public void ResetToBeginning() { _waited = _f = 0; Apply(); }
+	public void PlayForward() => enabled = true;
 	protected static T Begin<T>(GameObject go, float duration, float delay = 0) where T : UITweener
 	{
 		T t = go.GetComponent<T>() ?? go.AddComponent<T>();
-		t.duration = duration; t.delay = delay; t.style = Style.Once; t._dir = 1; t._waited = 0; t.tweenFactor = 0;
+		t.duration = duration; t.delay = delay; t._waited = t._f = 0;
 		t.eventReceiver = null; t.callWhenFinished = null; t.enabled = true;
 		return t;
 	}
@@ -76,12 +60,10 @@ public abstract class UITweener : MonoBehaviour
 	{
 		float dt = Time.unscaledDeltaTime;
 		if (_waited < delay) { _waited += dt; return; }
-		tweenFactor += duration > 0 ? _dir * dt / duration : _dir;
-		if (style == Style.Loop && tweenFactor > 1) tweenFactor -= 1;
-		else if (style == Style.PingPong && (tweenFactor > 1 || tweenFactor < 0)) { tweenFactor = Mathf.Clamp01(tweenFactor); _dir = -_dir; }
-		else if (tweenFactor > 1 || tweenFactor < 0)
+		_f += duration > 0 ? dt / duration : 1;
+		if (_f > 1)
 		{
-			tweenFactor = Mathf.Clamp01(tweenFactor); Apply(); enabled = false;
+			_f = 1; Apply(); enabled = false;
 			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished);
 			return;
 		}
@@ -89,16 +71,9 @@ public abstract class UITweener : MonoBehaviour
 	}
 	void Apply()
 	{
-		float t = tweenFactor;
-		const float h = (float)Math.PI / 2;
-		switch (method)
-		{
-			case Method.EaseIn: t = 1 - (float)Math.Sin(h * (1 - t)); break;
-			case Method.EaseOut: t = (float)Math.Sin(h * t); break;
-			case Method.EaseInOut: t -= (float)Math.Sin(4 * h * t) / (4 * h); break;
-			case Method.BounceIn: t = Bounce(t); break;
-			case Method.BounceOut: t = 1 - Bounce(1 - t); break;
-		}
+		float t = _f;
+		if (method == Method.EaseIn) t = 1 - (float)Math.Sin(Math.PI / 2 * (1 - t));
+		else if (method == Method.BounceIn) t = Bounce(t);
 		Sample(t);
 	}
 	static float Bounce(float t)
@@ -139,14 +114,9 @@ public class TweenAlpha : UITweener
 public class TweenColor : UITweener
 {
 	public Color from = Color.white, to = Color.white;
-	Color value
-	{
-		get { var w = GetComponent<UIWidget>(); if (w != null) return w.color; var s = GetComponent<SpriteRenderer>(); return s != null ? s.color : Color.white; }
-		set { var w = GetComponent<UIWidget>(); if (w != null) w.color = value; else { var s = GetComponent<SpriteRenderer>(); if (s != null) s.color = value; } }
-	}
-	protected override void Sample(float t) => value = new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
+	protected override void Sample(float t) => GetComponent<UIWidget>().color = new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
 	public static TweenColor Begin(GameObject go, float duration, Color color)
 	{
-		var c = Begin<TweenColor>(go, duration); c.from = c.value; c.to = color; return c;
+		var c = Begin<TweenColor>(go, duration); c.from = go.GetComponent<UIWidget>().color; c.to = color; return c;
 	}
 }

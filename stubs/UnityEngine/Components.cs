@@ -1,6 +1,5 @@
 // Stand-in for Unity's camera, screen, rendering, animation, audio and Android bridge types: they keep their state and draw nothing.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 namespace UnityEngine
 {
@@ -19,16 +18,12 @@ namespace UnityEngine
 			return new Vector3(c.x + (v.x - .5f) * 2 * orthographicSize * aspect, c.y + (v.y - .5f) * 2 * orthographicSize, c.z + v.z);
 		}
 	}
-	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4 }
+	public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3 }
 	public static class Screen
 	{
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 	}
-	public class Renderer : Component
-	{
-		public bool enabled = true;
-		public Material[] materials = { new Material() };
-	}
+	public class Renderer : Component { public Material[] materials = { new Material() }; }
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
@@ -40,23 +35,8 @@ namespace UnityEngine
 	public class Texture : Object { }
 	public sealed class AudioClip : Object { }
 	public class RuntimeAnimatorController : Object { }
-	public sealed class ParticleSystem : Component
-	{
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
-	}
-	public class Animator : Behaviour
-	{
-		public RuntimeAnimatorController runtimeAnimatorController;
-		// last values set, by parameter name; triggers hold true
-		public Dictionary<string, object> parameters { get; } = new Dictionary<string, object>();
-		public string playedState { get; private set; }
-		public void SetInteger(string name, int value) => parameters[name] = value;
-		public void SetBool(string name, bool value) => parameters[name] = value;
-		public void SetTrigger(string name) => parameters[name] = true;
-		public void Play(string stateName) => playedState = stateName;
-	}
+	public sealed class ParticleSystem : Component { public void Play() { } }
+	public class Animator : Behaviour { readonly System.Collections.Generic.Dictionary<string, int> _ints = new System.Collections.Generic.Dictionary<string, int>(); public void SetInteger(string name, int value) => _ints[name] = value; }
 	public sealed class GUIText : Behaviour
 	{
 		public string text = "";

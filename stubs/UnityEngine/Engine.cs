@@ -32,7 +32,7 @@ namespace UnityEngine
 		{
 			_inFrame = true;
 			Time.frameCount++;
-			Time._time += Time.deltaTime; Time._level += Time.deltaTime; Time._real += Time.unscaledDeltaTime;
+			Time._time += Time.deltaTime; Time._level += Time.deltaTime;
 			Input.Advance();
 			var all = Live();
 			foreach (var c in all)
@@ -71,7 +71,7 @@ namespace UnityEngine
 			_roots.Clear(); _pending.Clear(); _doomed.Clear(); _cos.Clear(); Exceptions.Clear();
 			_next = null; _nextOp = null; _building = _loading = _inFrame = false;
 			Input.Clear();
-			Time.timeScale = 1; Time._time = Time._level = Time._real = 0; Time.frameCount = 0;
+			Time.timeScale = 1; Time._time = Time._level = 0; Time.frameCount = 0;
 			SceneName = null;
 		}
 		public static List<T> FindAll<T>()
@@ -228,21 +228,18 @@ namespace UnityEngine
 		{
 			foreach (var c in _cos) if (ReferenceEquals(c._owner, m) && (name == null || c._name == name)) c._done = true;
 		}
-		internal static MethodInfo FindMethod(Type t, string name, bool hasArg, object v)
+		// a parameterless method, private ones and the base classes' too
+		internal static MethodInfo FindMethod(Type t, string name)
 		{
 			for (; t != null; t = t.BaseType)
 				foreach (var mi in t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-				{
-					if (mi.Name != name) continue;
-					var p = mi.GetParameters();
-					if (p.Length == 0 || hasArg && p.Length == 1 && (v == null ? !p[0].ParameterType.IsValueType : p[0].ParameterType.IsInstanceOfType(v))) return mi;
-				}
+					if (mi.Name == name && mi.GetParameters().Length == 0) return mi;
 			return null;
 		}
 		static object Call(Component c, int m)
 		{
 			Type t = c.GetType();
-			if (!_msgs.TryGetValue(t, out var a)) _msgs[t] = a = Array.ConvertAll(Msgs, n => FindMethod(t, n, false, null));
+			if (!_msgs.TryGetValue(t, out var a)) _msgs[t] = a = Array.ConvertAll(Msgs, n => FindMethod(t, n));
 			return a[m] == null ? null : Call(c, a[m], null);
 		}
 		internal static object Call(object o, MethodInfo mi, object[] args)
@@ -301,17 +298,14 @@ namespace UnityEngine
 	}
 	public static class Time
 	{
-		internal static double _time, _level, _real;
+		internal static double _time, _level;
 		public static float timeScale { get; set; } = 1;
 		public static float deltaTime => timeScale / 30f;
 		public static float unscaledDeltaTime => 1 / 30f;
-		public static float time => (float)_time;
 		public static float timeSinceLevelLoad => (float)_level;
-		public static float realtimeSinceStartup => (float)_real;
-		public static float unscaledTime => (float)_real;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 	}
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { Escape = 27, Space = 32 }
 	public static class Input
 	{
 		static HashSet<KeyCode> _now = new HashSet<KeyCode>(), _next = new HashSet<KeyCode>();
@@ -369,13 +363,10 @@ namespace UnityEngine
 		static string Unesc(string s) => Regex.Replace(s, @"\\(.)", m => m.Groups[1].Value switch { "t" => "\t", "n" => "\n", "r" => "\r", var x => x });
 		public static string GetString(string key, string defaultValue = "") => D.TryGetValue(key, out var v) ? v : defaultValue;
 		public static int GetInt(string key, int defaultValue = 0) => D.TryGetValue(key, out var v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0) => D.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
 		public static void SetString(string key, string value) { D[key] = value ?? ""; Save(); }
 		public static void SetInt(string key, int value) => SetString(key, value.ToString(CultureInfo.InvariantCulture));
-		public static void SetFloat(string key, float value) => SetString(key, value.ToString("R", CultureInfo.InvariantCulture));
-		public static bool HasKey(string key) => D.ContainsKey(key);
 		public static void DeleteAll() { D.Clear(); Save(); }
-		public static void Save()
+		static void Save()
 		{
 			var sb = new StringBuilder();
 			foreach (var kv in D) sb.Append(Esc(kv.Key)).Append('\t').Append(Esc(kv.Value)).Append('\n');

@@ -30,7 +30,6 @@ namespace UnityEngine
 			_active = value;
 			Engine.Changed(this, was);
 		}
-		public bool CompareTag(string tag) => this.tag == tag;
 		internal Component AddRaw(Type t)
 		{
 			var p = _making;
@@ -59,11 +58,6 @@ namespace UnityEngine
 			foreach (var c in _comps) if (c is T t) r.Add(t);
 			return r.ToArray();
 		}
-		public T GetComponentInChildren<T>()
-		{
-			var a = GetComponentsInChildren<T>();
-			return a.Length > 0 ? a[0] : default;
-		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			var r = new List<T>();
@@ -75,20 +69,18 @@ namespace UnityEngine
 			foreach (var c in g._comps) if (c is T t) r.Add(t);
 			foreach (var ch in g._tr._children) if (all || ch._go._active) Collect(ch._go, r, all);
 		}
-		public void SendMessage(string methodName) => Send(methodName, false, null);
-		public void SendMessage(string methodName, object value) => Send(methodName, true, value);
-		void Send(string m, bool hasArg, object v)
+		public void SendMessage(string methodName)
 		{
 			bool any = false;
 			if (activeInHierarchy)
 				foreach (var c in _comps.ToArray())
 				{
-					var mi = Engine.FindMethod(c.GetType(), m, hasArg, v);
+					var mi = Engine.FindMethod(c.GetType(), methodName);
 					if (mi == null) continue;
 					any = true;
-					Engine.Call(c, mi, mi.GetParameters().Length == 1 ? new[] { v } : null);
+					Engine.Call(c, mi, null);
 				}
-			if (!any) Debug.LogError("SendMessage " + m + " has no receiver! (" + name + ")");
+			if (!any) Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 		public static GameObject Find(string name) => Engine.Find(name);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Objects().FindAll(g => g.tag == tag).ToArray();
@@ -103,14 +95,11 @@ namespace UnityEngine
 		public Transform transform => _go._tr;
 		public override string name { get => _go.name; set => _go.name = value; }
 		public string tag { get => _go.tag; set => _go.tag = value; }
-		public bool CompareTag(string tag) => _go.tag == tag;
 		public T GetComponent<T>() => _go.GetComponent<T>();
 		public Component GetComponent(Type type) => _go.GetComponent(type);
 		public T[] GetComponents<T>() => _go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _go.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName) => _go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => _go.SendMessage(methodName, value);
 	}
 	public class Behaviour : Component
 	{
@@ -129,7 +118,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
-		public Coroutine StartCoroutine(string methodName) => Engine.StartCo(this, Engine.FindMethod(GetType(), methodName, false, null)?.Invoke(this, null) as IEnumerator, methodName);
+		public Coroutine StartCoroutine(string methodName) => Engine.StartCo(this, Engine.FindMethod(GetType(), methodName)?.Invoke(this, null) as IEnumerator, methodName);
 		public void StopCoroutine(string methodName) => Engine.StopCo(this, methodName);
 		public void StopAllCoroutines() => Engine.StopCo(this, null);
 	}
@@ -161,17 +150,20 @@ namespace UnityEngine
 		}
 		Vector3 InvPoint(Vector3 w) => Div(Quaternion.Inverse(_lr) * ((_parent is null ? w : _parent.InvPoint(w)) - _lp), _ls);
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
-		public Transform parent { get => _parent; set => SetParent(value); }
 		public Transform root => _parent is null ? this : _parent.root;
-		public void SetParent(Transform p, bool worldPositionStays = true)
+		public Transform parent
 		{
-			if (ReferenceEquals(p, _parent)) return;
-			Vector3 pos = position, s = lossyScale;
-			Quaternion r = rotation;
-			bool was = _go.activeInHierarchy;
-			Attach(p);
-			if (worldPositionStays) { position = pos; rotation = r; _ls = p is null ? s : Div(s, p.lossyScale); }
-			Engine.Changed(_go, was);
+			get => _parent;
+			set
+			{
+				if (ReferenceEquals(value, _parent)) return;
+				Vector3 pos = position, s = lossyScale;
+				Quaternion r = rotation;
+				bool was = _go.activeInHierarchy;
+				Attach(value);
+				position = pos; rotation = r; _ls = value is null ? s : Div(s, value.lossyScale);
+				Engine.Changed(_go, was);
+			}
 		}
 		internal void Attach(Transform p)
 		{

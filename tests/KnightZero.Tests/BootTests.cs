@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,12 +16,6 @@ public class BootTests : GameTest
         Assert.True(logo.alpha > before && logo.alpha < 1f);
     }
 
-    static void RunUntil(string scene)
-    {
-        for (int i = 0; i < 900 && (Engine.SceneName != scene || scene != "Loading" && Engine.FindAll<KZLoadingScene>().Count > 0); i++) Engine.Frame();
-        Assert.Equal(scene, Engine.SceneName);
-    }
-
     [Fact]
     public void FirstBootPlaysOpeningCartoonThenMainMenuAndNextBootGoesStraightOn()
     {
@@ -38,7 +31,7 @@ public class BootTests : GameTest
         Assert.Equal("ANI_Openning", KZCartoon.CarToonKey);
         Assert.Equal("Long ago, the Zero Knights fell...", Engine.FindAll<UILabel>().Single(l => l.gameObject.activeSelf).text);
         RunUntil("MainMenu");
-        Host.Click("MainMenu", "Clk_Start", Console.Out);
+        Tap("MainMenu", "Clk_Start");
         Assert.Equal("Lobby", KZLoading.NextSceneName);
 
         Restart();

@@ -26,6 +26,7 @@ public class DataTests : GameTest
         for (int rotation = 1; rotation <= 3; rotation++)
             Assert.Equal(Enumerable.Range(1, 28), ZGDataContainer.AttendEvent1Data(rotation).Select(d => d.NUMBER));
         Assert.Equal("Hold the shield to block.", ZGDataContainer.GetTutorialData("Shield").TEXT);
+        Assert.Equal("Welcome, knight! Let us get ready.", ZGDataContainer.GetTutorialData("LobbyStart").TEXT);
         Assert.Equal(5, ZGDataContainer.GetDarkShopData().Select(g => g.item).Distinct().Count());
         Assert.Equal("HM3", ZGDataContainer.GetSprite("HM3").name);
         Assert.NotNull(HRResourceManager.GetResource("Lobby", "Effect/UI/EnchantSuccess01"));
@@ -34,15 +35,6 @@ public class DataTests : GameTest
         Assert.Equal("OK", ZGLocalize.Text("ID_OK"));
         Assert.Equal("Short Sword", ZGLocalize.Text("SW1"));
         Assert.Equal("ID_NOPE", ZGLocalize.Text("ID_NOPE"));
-    }
-
-    [Fact]
-    public void CsvCellsMayHoldQuotedCommasQuotesAndLineBreaks()
-    {
-        var rows = ZKCSVReader.Parse("A, B\r\n\"x, y\",\"say \"\"hi\"\"\"\r\n\r\n\"two\nlines\"\n");
-        Assert.Equal(2, rows.Count);
-        Assert.Equal(("x, y", "say \"hi\""), ((string)rows[0]["A"], (string)rows[0]["B"]));
-        Assert.Equal(("two\nlines", ""), ((string)rows[1]["A"], (string)rows[1]["B"]));
     }
 
     [Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -26,6 +27,31 @@ public abstract class GameTest : IDisposable
         typeof(KZPlayerData).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(ZGSoundMgr).GetField("_init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         KZTutorial.TutorialPlay = KZTutorialLobby.isTutorial = KZTutorialPlay.IsTutorial = false;
+        KZFeverUI.FeverEnd();
+    }
+
+    protected static KZPlayerData Data => KZPlayerData.GetInstance();
+    protected static KZSvCharacter Knight => Data.PlayerCharacter;
+    protected static ZGBlock Here => ZGBlockManager._currentBlock;
+    protected static KZClearDefeat EndPopup => ZGUIManager._instance._clearDefeat;
+
+    // a tap as the host's click: it must reach a handler, which must run without error
+    protected static void Tap(string path, string method)
+    {
+        StringWriter log = new StringWriter();
+        Assert.True(Host.Click(path, method, log));
+        Assert.DoesNotContain("Error", log.ToString());
+    }
+
+    // a tap on a button of the stage's HUD; Step taps Left or Right
+    protected static void Hud(string button, string method) => Tap("UI Root/HUD/Buttons/" + button, method);
+    protected static void Step(bool left) => Hud(left ? "Left" : "Right", left ? "Clk_Left" : "Clk_RIght");
+
+    // runs frames until the scene is up, past its loading screen (unless that is the scene awaited)
+    protected static void RunUntil(string scene)
+    {
+        for (int i = 0; i < 900 && (Engine.SceneName != scene || scene != "Loading" && Engine.FindAll<KZLoadingScene>().Count > 0); i++) Engine.Frame();
+        Assert.Equal(scene, Engine.SceneName);
     }
 
     // Boots as after the logo: tables, the player's save, then on to the opening cartoon or the main menu.
@@ -42,8 +68,30 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetString("TUTORIAL_PLAY", "Y");
         PlayerPrefs.SetString("TUTORIAL_LOBBY", "Y");
         Load("Lobby");
-        if (knight != null) Host.Click("UI Root/_characterUI/root/" + knight, "Clk_SelectOk_" + knight, Console.Out);
+        if (knight != null) Tap("UI Root/_characterUI/root/" + knight, "Clk_SelectOk_" + knight);
         return KZLobby.instance;
+    }
+
+    // as the map select's Go does it: ZIG (at level 30, strong enough for the late maps), the map, stage and level chosen, then the stage (a repeatable path)
+    protected static void StartStage(int map = 1, int stage = 1, enumStageLevel level = enumStageLevel.NORMAL)
+    {
+        Boot();
+        PlayerPrefs.SetString("TUTORIAL_PLAY", "Y");
+        Data.SelectCharacter(enumKZCHARACTER.ZIG);
+        Knight.CurrentMap = map;
+        Knight.CurrentStage = stage;
+        Knight.CurrentStageLevel = (int)level;
+        Knight.GetStat().LEVEL = 30;
+        UnityEngine.Random.InitState(1);
+        Load("PlayScene");
+        Engine.Run(0.2f);
+    }
+
+    // taps along the path (the side that has a block) until the condition holds or the stage ends; a monster ahead is hit until it falls
+    protected static void Walk(Func<bool> until = null, int taps = 300)
+    {
+        for (int i = 0; i < taps && ZGPlayer.player._isPlay && (until == null || !until()); i++)
+            Step((Here._leftScript != null) != (ZGPlayer.player._reverseBuff.BUFF == PLAYER_BUFF.REVERSE));
     }
 
     protected static void Load(string scene)

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,16 +7,6 @@ using Xunit;
 public class ItemTests : GameTest
 {
     const string Grid = "UI Root/_inventory/root/scrollView/inventoryGridTrans/";
-    static KZPlayerData Data => KZPlayerData.GetInstance();
-    static KZSvCharacter Knight => Data.PlayerCharacter;
-
-    static void Tap(string path, string method)
-    {
-        StringWriter log = new StringWriter();
-        Assert.True(Host.Click(path, method, log));
-        Assert.DoesNotContain("Error", log.ToString());
-    }
-
     static string Label(string path) => GameObject.Find(path).GetComponent<UILabel>().text;
 
     static KZSvItem Item(string code) => new[] { Knight.WeaponList, Knight.HelmetList, Knight.ArmortList, Knight.ArtifactList }.SelectMany(l => l).First(i => i != null && i.Code == code);

@@ -6,11 +6,6 @@ using Xunit;
 
 public class LobbyTests : GameTest
 {
-    static KZPlayerData Data => KZPlayerData.GetInstance();
-    static KZSvCharacter Knight => Data.PlayerCharacter;
-
-    static void Tap(string path, string method) => Assert.True(Host.Click(path, method, Console.Out));
-
     static string Label(Transform row, string name) => row.GetComponentsInChildren<UILabel>(true).First(l => l.name == name).text;
 
     static Transform Row<T>(string label, string text) where T : Component => Engine.FindAll<T>().Select(c => c.transform).First(r => Label(r, label) == text);
@@ -186,8 +181,7 @@ public class LobbyTests : GameTest
         Tap("UI Root/_mapUI/root/popup", "Clk_Go");
         Assert.Equal("Loading", Engine.SceneName);
         Assert.Equal(new[] { 1, 3, (int)enumStageLevel.HARD }, new[] { Knight.CurrentMap, Knight.CurrentStage, Knight.CurrentStageLevel });
-        for (int i = 0; i < 300 && Engine.SceneName == "Loading"; i++) Engine.Frame();
-        Assert.Equal("PlayScene", Engine.SceneName);
+        RunUntil("PlayScene");
     }
 
     [Fact]

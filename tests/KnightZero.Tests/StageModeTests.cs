@@ -6,34 +6,8 @@ using Xunit;
 // J15 (boss, fever, buffs, fire and weather, stage types, screen mode) and J17 (the death knight's mini-game).
 public class StageModeTests : GameTest
 {
-    static KZSvCharacter Knight => KZPlayerData.GetInstance().PlayerCharacter;
     static ZGPlayer Player => ZGPlayer.player;
-    static ZGBlock Current => ZGBlockManager._currentBlock;
     static KZBossMonster Boss => Engine.FindAll<KZBossMonster>().FirstOrDefault();
-    static KZClearDefeat EndPopup => Engine.FindAll<KZClearDefeat>().FirstOrDefault();
-
-    static void StartStage(int map, int stage, int seed = 1)
-    {
-        Boot();
-        PlayerPrefs.SetString("TUTORIAL_PLAY", "Y");
-        KZFeverUI.FeverEnd();
-        KZPlayerData.GetInstance().SelectCharacter(enumKZCHARACTER.ZIG);
-        Knight.CurrentMap = map; Knight.CurrentStage = stage; Knight.CurrentStageLevel = 0;
-        Knight.GetStat().LEVEL = 30;
-        Random.InitState(seed);
-        Load("PlayScene");
-        Engine.Run(0.2f);
-    }
-
-    // Taps along the path (the side that has a block) until the condition holds or the stage ends; a monster ahead is hit until it falls.
-    static void Walk(System.Func<bool> until = null, int taps = 300)
-    {
-        for (int i = 0; i < taps && Player._isPlay && (until == null || !until()); i++)
-        {
-            if ((Current._leftScript != null) != (Player._reverseBuff.BUFF == PLAYER_BUFF.REVERSE)) Player.Clk_Left(); else Player.Clk_RIght();
-            Engine.Frame();
-        }
-    }
 
     // a weekly quest of the type, counted from 0
     static KZSvQuest Quest(string type) => Knight._wquestList[0] = new KZSvQuest { Type = type, TargetCount = 9 };
@@ -50,7 +24,7 @@ public class StageModeTests : GameTest
         KZSvQuest quest = Quest("CLEAR_BOSS");
         Walk();
         Assert.Null(Boss);
-        Assert.Equal(BLOCK_TYPE.GOAL, Current._blockType);
+        Assert.Equal(BLOCK_TYPE.GOAL, Here._blockType);
         Assert.Equal(STAGE_TYPE.Boss, ZGBlockManager._stageType);
         Assert.Equal(1, quest.Count);
         EndPopup.Clk_Next();
@@ -79,7 +53,7 @@ public class StageModeTests : GameTest
         return lit;
     }
 
-    static void Tap(string button) => Host.Click("UI Root/HUD/DeathModeObject(Clone)/Mode/Buttons/" + button, "Clk_Button", System.Console.Out);
+    static void Tap(string button) => Tap("UI Root/HUD/DeathModeObject(Clone)/Mode/Buttons/" + button, "Clk_Button");
 
     [Fact]
     public void DeathKnightSkillSolvedFreesTheKnight()
@@ -130,7 +104,7 @@ public class StageModeTests : GameTest
 
         KZSvQuest quest = Quest("ENTER_FEVER");
         EndPopup.Clk_RePlay();
-        for (int i = 0; i < 100 && !(Engine.SceneName == "PlayScene" && Player._isPlay); i++) Engine.Frame();
+        RunUntil("PlayScene");
         Engine.Run(0.2f);
         Assert.True(KZFeverUI.IsFever);
         Assert.Equal(STAGE_TYPE.Fever, ZGBlockManager._stageType);
@@ -142,7 +116,7 @@ public class StageModeTests : GameTest
         Assert.Equal(STAGE_TYPE.Normal, ZGBlockManager._stageType);
         Assert.Null(GameObject.Find("GamePlay/_feverObject"));
         Walk();
-        Assert.Equal(BLOCK_TYPE.GOAL, Current._blockType);
+        Assert.Equal(BLOCK_TYPE.GOAL, Here._blockType);
         Assert.False(KZFeverUI.IsFever || KZFeverUI.IsFeverLastMap);
         Assert.Equal("FEVER 0/6", GameObject.Find("UI Root/HUD/Fever/_letterLabel").GetComponent<UILabel>().text);
         Assert.Empty(Engine.Exceptions);
@@ -153,10 +127,10 @@ public class StageModeTests : GameTest
     {
         StartStage(1, 5);
         Walk(() => Player._shieldBuff.BUFF != PLAYER_BUFF.NONE || Player._reverseBuff.BUFF != PLAYER_BUFF.NONE);
-        Assert.StartsWith("Safe MID", Current.transform.parent.name);
+        Assert.StartsWith("Safe MID", Here.transform.parent.name);
         ZGBUFFData buff = Player._shieldBuff.BUFF != PLAYER_BUFF.NONE ? Player._shieldBuff : Player._reverseBuff;
         Assert.NotEqual(PLAYER_BUFF.NONE, buff.BUFF);
-        Assert.Null(Current._chestTRS);
+        Assert.Null(Here._chestTRS);
         Assert.Equal(buff.BUFF + " 10", Player._buffLabel.text);
         Engine.Run(5f);
         Assert.Equal(buff.BUFF + " 5", Player._buffLabel.text);
@@ -183,9 +157,9 @@ public class StageModeTests : GameTest
         Player.OnBuff(PLAYER_BUFF.REVERSE);
         Engine.Run(0.5f);
         Assert.NotEqual(Color.white, Player._body.color);
-        ZGBlock next = Current._rightScript ?? Current._leftScript;
-        if (next == Current._rightScript) Player.Clk_Left(); else Player.Clk_RIght();
-        Assert.Same(next, Current);
+        ZGBlock next = Here._rightScript ?? Here._leftScript;
+        if (next == Here._rightScript) Player.Clk_Left(); else Player.Clk_RIght();
+        Assert.Same(next, Here);
         Engine.Run(10f);
         Assert.Equal(Color.white, Player._body.color);
         Assert.Empty(Engine.Exceptions);
@@ -209,6 +183,30 @@ public class StageModeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
+    // an attacker (map 5) shoots at the knight within its range: the missile hurts him unless the shield is held; a new play clears those in flight
+    [Fact]
+    public void AttackersMissileHurtsTheKnightAndANewPlayClearsIt()
+    {
+        StartStage(5);
+        ZGMonster attacker = Engine.FindAll<ZGMonster>().Single(m => m._monsterData.TYPE == OBJECT_TYPE.ATTACKER);
+        static bool Flying() => Engine.FindAll<MonsterMissile>().Count > 0;
+        Walk(() => attacker.transform.position.z - Here._thisTRS.position.z <= 4);
+        int hp = Knight.HP;
+        Engine.Run(attacker._monsterData.ASPD + 1f);
+        Assert.False(Flying());
+        Assert.Equal(hp - System.Math.Max(1, attacker._monsterData.ATT - Knight.TotalDefence()), Knight.HP);
+        hp = Knight.HP;
+        Hud("Shield", "Clk_Shield");
+        Engine.Run(attacker._monsterData.ASPD + 1f);
+        Assert.Equal(hp, Knight.HP);
+        Hud("Shield", "Release_Shield");
+        while (!Flying()) Engine.Frame();
+        ZGGamePlay.INSTANCE.Play();
+        Engine.Frame();
+        Assert.False(Flying());
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void TimeStageIsLostWhenTheHourglassRunsOut()
     {
@@ -228,7 +226,7 @@ public class StageModeTests : GameTest
         Assert.True(GameObject.Find("GamePlay/ZombieScreen/_screen") != null);
         KZSvQuest quest = Quest("CLEAR_TRANSPARENT");
         Walk();
-        Assert.Equal(BLOCK_TYPE.GOAL, Current._blockType);
+        Assert.Equal(BLOCK_TYPE.GOAL, Here._blockType);
         Assert.Equal(1, quest.Count);
         Assert.Empty(Engine.Exceptions);
     }

@@ -5,49 +5,21 @@ using Xunit;
 
 public class StageTests : GameTest
 {
-    const string Buttons = "UI Root/HUD/Buttons/";
-    static KZSvCharacter Knight => KZPlayerData.GetInstance().PlayerCharacter;
-    static ZGBlock Here => ZGBlockManager._currentBlock;
-    static KZClearDefeat EndPopup => ZGUIManager._instance._clearDefeat;
-
-    // as the map select's Go does it: the knight, map, stage and level chosen, then the stage (a repeatable path)
-    static void StartStage(int map = 1, int stage = 1, enumStageLevel level = enumStageLevel.NORMAL, int seed = 3)
-    {
-        Boot();
-        PlayerPrefs.SetString("TUTORIAL_PLAY", "Y");
-        KZPlayerData.GetInstance().SelectCharacter(enumKZCHARACTER.ZIG);
-        Knight.CurrentMap = map;
-        Knight.CurrentStage = stage;
-        Knight.CurrentStageLevel = (int)level;
-        UnityEngine.Random.InitState(seed);
-        Load("PlayScene");
-        Engine.Run(0.2f);
-    }
-
-    static void Tap(string button, string method) => Assert.True(Host.Click(Buttons + button, method, Console.Out));
-    static void Tap(bool left) => Tap(left ? "Left" : "Right", left ? "Clk_Left" : "Clk_RIght");
-
-    // taps toward the path's next block (a monster standing there is struck instead) until `stop` holds for that block
-    static void WalkUntil(Func<ZGBlock, bool> stop)
-    {
-        for (int i = 0; i < 300 && ZGPlayer.player._isPlay && !stop(Here._leftScript ?? Here._rightScript); i++) Tap(Here._leftScript != null);
-    }
-
     [Fact]
     public void StageIsWalkedToTheGoalAndTheClearPopupPaysAndSavesTheGrade()
     {
         StartStage();
         Assert.Equal(Here.transform.position, ZGPlayer.player.cachedTransform.position);
         Assert.Equal(Knight.MaxHP, Knight.HP);
-        int coin = KZPlayerData.GetInstance().Coin;
-        WalkUntil(next => false);
+        int coin = Data.Coin;
+        Walk();
         Assert.Equal(BLOCK_TYPE.GOAL, Here._blockType);
         Assert.Equal(Here.transform.position, ZGPlayer.player.cachedTransform.position);
-        Assert.True(Knight.GetStat().EXP > 0 && KZPlayerData.GetInstance().Coin > coin);
-        Assert.Equal(KZPlayerData.GetInstance().Coin.ToString(), GameObject.Find("UI Root/HUD/_coinProc/_coinLabel").GetComponent<UILabel>().text);
+        Assert.True(Knight.GetStat().EXP > 0 && Data.Coin > coin);
+        Assert.Equal(Data.Coin.ToString(), GameObject.Find("UI Root/HUD/_coinProc/_coinLabel").GetComponent<UILabel>().text);
 
         // the popup: clear, three stars within the stage's time, the timer, then the rewards and the buttons
-        coin = KZPlayerData.GetInstance().Coin;
+        coin = Data.Coin;
         int exp = Knight.GetStat().EXP;
         Assert.True(EndPopup.gameObject.activeSelf);
         Assert.Equal("clear", EndPopup._messageSprite.spriteName);
@@ -60,7 +32,7 @@ public class StageTests : GameTest
         KZClearPopupItemSlot[] slots = EndPopup._clearItemUI._grid.GetComponentsInChildren<KZClearPopupItemSlot>();
         int Reward(string type) => slots.Where(s => s._sprite.spriteName == type).Sum(s => int.Parse(s._count.text));
         Assert.True(Reward("COIN") > 0 && Reward("EXP") > 0);
-        Assert.Equal(coin + Reward("COIN"), KZPlayerData.GetInstance().Coin);
+        Assert.Equal(coin + Reward("COIN"), Data.Coin);
         Assert.Equal(exp + Reward("EXP"), Knight.GetStat().EXP);
         Assert.Empty(Engine.Exceptions);
 
@@ -80,12 +52,12 @@ public class StageTests : GameTest
         StartStage(map);
         ZGBlock block = Here;
         int hp = Knight.HP;
-        Tap(Here._leftScript == null);
+        Step(Here._leftScript == null);
         Assert.Equal(block, Here);
         Assert.Equal(block.transform.position, ZGPlayer.player.cachedTransform.position);
         Assert.Equal(hp - Knight.MaxHP / 10, Knight.HP);
         Assert.False(PlayerQuestInGameCheckedClass.CLEAR_NO_FALL);
-        while (Knight.HP > 0) Tap(Here._leftScript == null);
+        while (Knight.HP > 0) Step(Here._leftScript == null);
         KZLastMapFailCutIn cutIn = ZGUIManager._instance._lastMapFailCutIn;
         Assert.Equal(map == KZPlayerData.MAP_MAX_COUNT, cutIn._tex.gameObject.activeSelf);
         Assert.Equal(map != KZPlayerData.MAP_MAX_COUNT, EndPopup.gameObject.activeSelf);
@@ -96,7 +68,7 @@ public class StageTests : GameTest
         Assert.Equal("defeat", EndPopup._messageSprite.spriteName);
         Assert.False(EndPopup._nextButtonCollider.enabled);
         Assert.All(EndPopup._ButtonList, button => Assert.True(button.activeSelf));
-        Tap(true);
+        Step(true);
         Assert.Equal(block, Here);
         Assert.Equal(0, Knight.GetMap(map - 1).GetStage(0).Grade_NORMAL);
         Assert.Empty(Engine.Exceptions);
@@ -106,13 +78,13 @@ public class StageTests : GameTest
     public void HeldShieldBlocksTheMonsterAhead()
     {
         StartStage();
-        WalkUntil(next => next._monsterTRS != null);
+        Walk(() => (Here._leftScript ?? Here._rightScript)._monsterTRS != null);
         ZGExcelData_Monster monster = (Here._leftScript ?? Here._rightScript)._monsterTRS.GetComponent<ZGMonster>()._monsterData;
         int hp = Knight.HP;
-        Tap("Shield", "Clk_Shield");
+        Hud("Shield", "Clk_Shield");
         Engine.Run(monster.ASPD * 2 + 0.1f);
         Assert.Equal(hp, Knight.HP);
-        Tap("Shield", "Release_Shield");
+        Hud("Shield", "Release_Shield");
         Engine.Run(monster.ASPD + 0.1f);
         Assert.Equal(hp - Math.Max(1, monster.ATT - Knight.TotalDefence()), Knight.HP);
         Assert.False(PlayerQuestInGameCheckedClass.CLEAR_NO_DAMAGE);
@@ -140,20 +112,20 @@ public class StageTests : GameTest
     public void PotionHealsOnlyWhileOneIsLeft()
     {
         StartStage();
-        Tap(Here._leftScript == null);
+        Step(Here._leftScript == null);
         int hurt = Knight.HP;
-        Tap("Potion", "Clk_Potion");
+        Hud("Potion", "Clk_Potion");
         Assert.Equal(hurt, Knight.HP);
         Assert.True(PlayerQuestInGameCheckedClass.CLEAR_NO_HP);
-        KZPlayerData.GetInstance().Potion = 1;
-        Tap("Potion", "Clk_Potion");
+        Data.Potion = 1;
+        Hud("Potion", "Clk_Potion");
         Assert.Equal(Knight.MaxHP, Knight.HP);
-        Assert.Equal(0, KZPlayerData.GetInstance().Potion);
+        Assert.Equal(0, Data.Potion);
         Assert.Equal("0", GameObject.Find("UI Root/HUD/Buttons/Potion/_countLabel").GetComponent<UILabel>().text);
         Assert.False(PlayerQuestInGameCheckedClass.CLEAR_NO_HP);
-        Tap(Here._leftScript == null);
+        Step(Here._leftScript == null);
         Engine.Run(4);
-        Tap("Potion", "Clk_Potion");
+        Hud("Potion", "Clk_Potion");
         Assert.Equal(Knight.MaxHP - Knight.MaxHP / 10, Knight.HP);
     }
 
@@ -185,9 +157,8 @@ public class StageTests : GameTest
         StartStage();
         ZGUIManager._instance.StageEnd(true);
         Engine.Run(5);
-        Assert.True(Host.Click("UI Root/End Popup/" + button, method, Console.Out));
-        for (int i = 0; i < 100 && Engine.SceneName != scene; i++) Engine.Frame();
-        Assert.Equal(scene, Engine.SceneName);
+        Tap("UI Root/End Popup/" + button, method);
+        RunUntil(scene);
         Assert.Equal(stage, Knight.CurrentStage);
     }
 }

@@ -5,25 +5,21 @@ using Xunit;
 
 public class TutorialTests : GameTest
 {
-    static KZPlayerData Data => KZPlayerData.GetInstance();
-    static KZSvCharacter Knight => Data.PlayerCharacter;
     static bool Bubble => KZPopup.Instance.tutorial.activeSelf;
-    static bool Tap(string path, string method) => Host.Click(path, method, TextWriter.Null);
-    static bool Hud(string button, string method) => Tap("UI Root/HUD/Buttons/" + button, method);
-    static void Right(int times = 1) { for (int i = 0; i < times; i++) Assert.True(Hud("Right", "Clk_RIght")); }
+    static void Right(int times = 1) { for (int i = 0; i < times; i++) Step(false); }
 
     // the bubble (shown within a few seconds) says the step's text; closing it runs the step's callback; a lobby step then points at one button
     static void Says(string id, int guide = -1)
     {
         for (int i = 0; i < 300 && !Bubble; i++) Engine.Frame();
         Assert.Equal(ZGDataContainer.GetTutorialData(id).TEXT, KZPopup.Instance.tutorialLabel.text);
-        Assert.True(Tap("UI Root/Popup/tutorial", "Clk_CloseTutorial"));
+        Tap("UI Root/Popup/tutorial", "Clk_CloseTutorial");
         if (guide >= 0) Assert.Equal(guide, Array.FindIndex(KZTutorialLobby._instance._guide, g => g.activeSelf));
     }
 
     static void Until(string scene)
     {
-        for (int i = 0; i < 300 && (Engine.SceneName != scene || Engine.FindAll<KZLoadingScene>().Count > 0); i++) Engine.Frame();
+        RunUntil(scene);
         Engine.Run(0.2f);
     }
 
@@ -33,7 +29,7 @@ public class TutorialTests : GameTest
         Boot();
         Load("Lobby");
         Assert.True(KZTutorialLobby.isTutorial);
-        Assert.True(Tap("UI Root/_characterUI/root/ZIG", "Clk_SelectOk_ZIG"));
+        Tap("UI Root/_characterUI/root/ZIG", "Clk_SelectOk_ZIG");
         Assert.Equal((5, 50), (Data.Potion, Data.Coin));
         Says("Selected_Zig");
         Until("PlayScene");
@@ -41,14 +37,14 @@ public class TutorialTests : GameTest
         Says("RightMove");
         Right(2);
         Says("LeftMove");
-        for (int i = 0; i < 2; i++) Assert.True(Hud("Left", "Clk_Left"));
+        for (int i = 0; i < 2; i++) Step(true);
         Says("WeakBlock");
         Right();
         Says("Trap");
         Right();
         Says("TrapDamage");
         Assert.True(Knight.HP < Knight.MaxHP);
-        Assert.True(Hud("Potion", "Clk_Potion"));
+        Hud("Potion", "Clk_Potion");
         Assert.Equal((Knight.MaxHP, 4), (Knight.HP, Data.Potion));
         Says("UsePotion");
         Right();
@@ -61,7 +57,7 @@ public class TutorialTests : GameTest
         WalkToTheMonster();
         Right(3);
         Says("MonsterAttack");
-        Assert.True(Hud("Shield", "Clk_Shield"));
+        Hud("Shield", "Clk_Shield");
         Says("Shield");
         Says("Counter");
         for (int i = 0; i < 10 && !Bubble; i++) Right();
@@ -79,20 +75,21 @@ public class TutorialTests : GameTest
         string[] steps = { "UpgradeMenu", "Inventory", "ItemUpgrade", "ItemUpgradeComplete", "LobbyGo", "StageSelect", "GameStart" };
         for (int i = 0; i < taps.Length; i++)
         {
-            Assert.True(Tap("UI Root", taps[i]) && (i != 3 || Tap("UI Root", taps[i])));
+            Tap("UI Root", taps[i]);
+            if (i == 3) Tap("UI Root", taps[i]);
             Says(steps[i], i + 1);
         }
         Assert.Equal(1, Knight.GetItem(enumKZItemType.WEAPON).EnchantValue);
         Assert.False(KZTutorialLobby.isTutorial);
-        Assert.True(Tap("UI Root", "Clk_Normal"));
-        Assert.True(Tap("UI Root", "Clk_Go"));
+        Tap("UI Root", "Clk_Normal");
+        Tap("UI Root", "Clk_Go");
         Until("PlayScene");
 
         // map 1, stage 1, as any stage: both buttons, no bubble; the tutorial stage was no clear
         Assert.False(KZTutorialPlay.IsTutorial);
         Assert.Equal((1, 1, 0, 0), (Knight.CurrentMap, Knight.CurrentStage, Knight.LastMap, Knight.LastStage));
         Assert.False(Bubble);
-        Assert.True(Hud("Left", "Clk_Left") | Hud("Right", "Clk_RIght"));
+        Assert.True(Host.Click("UI Root/HUD/Buttons/Left", "Clk_Left", TextWriter.Null) | Host.Click("UI Root/HUD/Buttons/Right", "Clk_RIght", TextWriter.Null));
         Assert.Empty(Engine.Exceptions);
 
         Restart();
@@ -115,17 +112,17 @@ public class TutorialTests : GameTest
         Assert.Equal(hp, Knight.HP);    // held still while the knight learns to strike
         Right();
         Says("MonsterAttack");
-        Assert.False(Hud("Right", "Clk_RIght"));
+        Assert.False(Host.Click("UI Root/HUD/Buttons/Right", "Clk_RIght", TextWriter.Null));
         Engine.Run(2.5f);
         Assert.False(Bubble);           // a hit taken without the shield is no block
         Assert.True(Knight.HP < hp);
-        Assert.True(Hud("Shield", "Clk_Shield"));
+        Hud("Shield", "Clk_Shield");
         Says("Shield");
         int monster = ZGBlockManager._currentBlock._rightScript._monsterTRS.GetComponent<ZGMonster>()._monsterData.HP;
-        Assert.True(Hud("Shield", "Release_Shield"));
+        Hud("Shield", "Release_Shield");
         Engine.Run(5);
         Assert.False(Bubble);           // no counter without a block
-        Assert.True(Hud("Shield", "Clk_Shield"));
+        Hud("Shield", "Clk_Shield");
         Says("Counter");
         Assert.True(ZGBlockManager._currentBlock._rightScript._monsterTRS.GetComponent<ZGMonster>()._monsterData.HP < monster);
         Assert.Empty(Engine.Exceptions);
