@@ -2,7 +2,4 @@ using UnityEngine;
 
 public interface InterfacePlayerStateEffect
 {
-    void Init(SpriteRenderer head, SpriteRenderer body);
-    void Play(float deltaTime);
-    void Stop();
 }

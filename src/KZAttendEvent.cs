@@ -31,6 +31,6 @@ public class KZAttendEvent : MonoBehaviour
 	{
 		if ( type == enumKZSellType.NONE ) return;
 		pd.TakeIngredient(type, quan);
-		if ( KZLobby.instance != null ) KZLobby.instance.CreateRewordPrefab(type, quan);
+		KZLobby.instance.CreateRewordPrefab(type, quan);
 	}
 }

@@ -242,10 +242,7 @@ public class ZGPlayer : MonoBehaviour
             nextExp = ZGDataContainer.GetExp(stat.LEVEL);
 
             PlayerQuestInGameCheckedClass.LEVEL_UP();
-            if (_buffFontEffect != null)
-            {
-                _buffFontEffect.Play();
-            }
+            _buffFontEffect.Play();
         }
         KZPlayerInfoUI.Refresh();
     }

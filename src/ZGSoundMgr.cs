@@ -1,22 +1,18 @@
 using UnityEngine;
 
 // 사운드 표(Sound)의 코드로 소리를 찾는다. 배경음/효과음 스위치는 ZGOPTION 이 켜고 끈다.
+// 소리를 내는 장치가 없는 빌드라 배경음 요청은 받기만 하고 아무것도 남기지 않는다.
 public static class ZGSoundMgr
 {
 	static bool _init = false;
-	static bool _bgmOn = true;
 	static bool _effectOn = true;
 
 	public static ZGExcelData_Sound LastEffect { get; private set; }
-	public static ZGExcelData_Sound BGM { get; private set; }
-	public static bool IsBGMPlaying { get { Init(); return BGM != null && _bgmOn; } }
-	public static bool IsEffectOn { get { Init(); return _effectOn; } }
 
 	static void Init()
 	{
 		if ( _init ) return;
 		_init = true;
-		_bgmOn = ZGOPTION.BGMSOUND;
 		_effectOn = ZGOPTION.EFFECTSOUND;
 	}
 
@@ -40,7 +36,6 @@ public static class ZGSoundMgr
 
 	public static void ChangeBGMSound( string name )
 	{
-		BGM = Find(name);
 	}
 
 	// 맵 구간별 배경음: bgm_1, bgm_2 ...
@@ -51,19 +46,14 @@ public static class ZGSoundMgr
 
 	public static void ChangeStopBGMSound()
 	{
-		BGM = null;
 	}
 
 	public static void StopBgmSound()
 	{
-		Init();
-		_bgmOn = false;
 	}
 
 	public static void ResumeBgmSound()
 	{
-		Init();
-		_bgmOn = true;
 	}
 
 	public static void StopEffectSound()

@@ -11,14 +11,9 @@ public class ZKCSVReader : MonoBehaviour, ISerializationCallbackReceiver
 	{
 	}
 
-	public void OnBeforeSerialize()
-	{
-	}
-
 	public void OnAfterDeserialize()
 	{
-		if ( _csvFile != null )
-			SetData( Parse(_csvFile.text) );
+		SetData( Parse(_csvFile.text) );
 	}
 
 	// 첫 줄은 헤더. "..." 안의 쉼표/줄바꿈은 값, "" 는 따옴표 하나. 값은 모두 string.

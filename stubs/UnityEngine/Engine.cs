@@ -309,19 +309,17 @@ namespace UnityEngine
 	public static class Input
 	{
 		static HashSet<KeyCode> _now = new HashSet<KeyCode>(), _next = new HashSet<KeyCode>();
-		static bool _tap, _tapNext;
 		public static void PressKey(KeyCode k) => _next.Add(k);
-		public static void Tap() => _tapNext = true;
 		public static bool GetKeyDown(KeyCode key) => _now.Contains(key);
-		public static bool GetMouseButtonDown(int button) => button == 0 && _tap;
-		public static int touchCount => _tap ? 1 : 0;
+		// The host's taps go to buttons (a message to the button's object), never to the bare screen.
+		public static bool GetMouseButtonDown(int button) => false;
+		public static int touchCount => 0;
 		internal static void Advance()
 		{
 			(_now, _next) = (_next, _now);
 			_next.Clear();
-			_tap = _tapNext; _tapNext = false;
 		}
-		internal static void Clear() { _now.Clear(); _next.Clear(); _tap = _tapNext = false; }
+		internal static void Clear() { _now.Clear(); _next.Clear(); }
 	}
 	public static class Application
 	{

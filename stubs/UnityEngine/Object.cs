@@ -152,7 +152,6 @@ namespace UnityEngine
 	public sealed class ExecuteInEditMode : Attribute { }
 	public interface ISerializationCallbackReceiver
 	{
-		void OnBeforeSerialize();
 		void OnAfterDeserialize();
 	}
 	public class TextAsset : Object

@@ -65,13 +65,13 @@ public class BootTests : GameTest
         Assert.Equal("", KZLoading.NextSceneName);
     }
 
-    // From the cartoon to the Loading scene that takes the player on: a tap once it has ended, or its 10 s timer.
-    static string CartoonThen(bool tap)
+    // From the cartoon to the Loading scene that takes the player on: the Space key once it has ended, or its 10 s timer.
+    static string CartoonThen(bool skip)
     {
         RunUntil("Cartoon");
-        Engine.Run(tap ? 3.2f : 12.5f);
+        Engine.Run(skip ? 3.2f : 12.5f);
         Assert.Equal("Cartoon", Engine.SceneName);
-        if (tap) { Input.Tap(); Engine.Frame(); Assert.Equal("Loading", Engine.SceneName); }
+        if (skip) { Input.PressKey(KeyCode.Space); Engine.Frame(); Assert.Equal("Loading", Engine.SceneName); }
         RunUntil("Loading");
         return KZLoading.NextSceneName;
     }

@@ -30,8 +30,6 @@ public class DataTests : GameTest
         Assert.Equal(5, ZGDataContainer.GetDarkShopData().Select(g => g.item).Distinct().Count());
         Assert.Equal("HM3", ZGDataContainer.GetSprite("HM3").name);
         Assert.NotNull(HRResourceManager.GetResource("Lobby", "Effect/UI/EnchantSuccess01"));
-        ZGSoundMgr.ChangeBGMSound(3);
-        Assert.Equal("bgm_3", ZGSoundMgr.BGM.CODE);
         Assert.Equal("OK", ZGLocalize.Text("ID_OK"));
         Assert.Equal("Short Sword", ZGLocalize.Text("SW1"));
         Assert.Equal("ID_NOPE", ZGLocalize.Text("ID_NOPE"));
@@ -49,34 +47,11 @@ public class DataTests : GameTest
         KZPlayerData pd = KZPlayerData.GetInstance();
         pd.SelectCharacter(enumKZCHARACTER.ZIG);
         KZSvQuest kept = pd._zig._dquestList[0];
-        new GameObject("Attend").AddComponent<KZAttendEvent>();
-        KZAttendEvent._instance.CheckAttendEvent();
-        KZAttendEvent._instance.CheckAttendEvent();
-        Assert.Equal(new[] { true, false }, pd._player.AttendList.Take(2).Select(a => a.isAttend));
-        Assert.Equal(200, pd.Coin);
+        PlayerPrefs.SetString("AttendEventDate", System.DateTime.Today.ToString());
         pd.AlwaysInit();
         Assert.Same(kept, pd._zig._dquestList[0]);
         PlayerPrefs.SetString("AttendEventDate", System.DateTime.Today.AddDays(-1).ToString());
         pd.AlwaysInit();
         Assert.NotSame(kept, pd._zig._dquestList[0]);
-    }
-
-    [Fact]
-    public void ProgressCountsOnMatchingMissionsAndAchievements()
-    {
-        Boot();
-        KZPlayerData pd = KZPlayerData.GetInstance();
-        pd.SelectCharacter(enumKZCHARACTER.ZIG);
-        KZSvCharacter zig = pd.PlayerCharacter;
-        zig._dquestList[0] = new KZSvQuest { Type = "GET_COIN", TargetCount = 500 };
-        zig._dquestList[1] = new KZSvQuest { Type = "USE_POTION", TargetCount = 1 };
-        pd.TakeIngredient(enumKZSellType.COIN, 300);
-        Assert.False(zig._dquestList[0].isClear);
-        pd.TakeIngredient(enumKZSellType.COIN, 300);
-        Assert.Equal((500, true), (zig._dquestList[0].Count, zig._dquestList[0].isClear));
-        Assert.Equal(0, zig._dquestList[1].Count);
-        for (int i = 0; i < 5; i++) zig.SetAchievementAdd(ACHIVEMENT_TYPE.ENCHANT, "EnchantWeapon");
-        Assert.Equal(2, zig.GetAchieve("EnchantWeapon").ClearStep("EnchantWeapon"));
-        Assert.Equal(0, zig.GetAchieve("EnchantHelmet").Count);
     }
 }

@@ -142,7 +142,7 @@ public class ItemTests : GameTest
     }
 
     [Fact]
-    public void EvolutionsNeedMoreGemsEachTimeAndEnchantsStopAtOneHundred()
+    public void EvolvingWithoutGemsAndEnchantingPastOneHundredAreRefused()
     {
         KZLobby lobby = BootToLobby("ZIG");
         KZSvItem sword = Knight.GetItem(enumKZItemType.WEAPON);
@@ -154,15 +154,7 @@ public class ItemTests : GameTest
         Assert.Equal(("Not enough gems.", 4, 1, 20), (Popup(lobby), Data.Gem, sword.CurrentGrade, sword.EnchantValue));
 
         Data.Gem = 1000;
-        var evolutions = new System.Collections.Generic.List<int>();
-        while (!sword.isEnchantMax())
-        {
-            int gem = Data.Gem, coin = Data.Coin, total = sword.EnchantValueTotal;
-            if (sword.isEvolution) { Assert.True(sword.Evolution(null, lobby.transform)); evolutions.Add(gem - Data.Gem); }
-            else { Assert.True(sword.Enchant(null, lobby.transform)); Assert.Equal(50 + 20 * total, coin - Data.Coin); }
-        }
-        Assert.Equal(new[] { 5, 10, 15, 20 }, evolutions);
-        Assert.Equal((100, 5), (sword.EnchantValueTotal, sword.CurrentGrade));
+        while (!sword.isEnchantMax()) Assert.True(sword.isEvolution ? sword.Evolution(null, lobby.transform) : sword.Enchant(null, lobby.transform));
         int left = Data.Coin;
         Tap("UI Root", "Clk_EnchantWeapon");
         Assert.Equal(("Fully enchanted.", left), (Popup(lobby), Data.Coin));

@@ -137,13 +137,14 @@ public class LobbyTests : GameTest
     public void AClearedMissionPaysOnceAndTheWeeklyListShowsItsOwnProgress()
     {
         BootToLobby("ZIG");
-        KZSvQuest quest = Knight._dquestList[0];
-        Knight.SetQuestAdd((QUEST_TYPE)Enum.Parse(typeof(QUEST_TYPE), quest.Type), quest.MonsterId, quest.TargetCount);
+        KZSvQuest quest = Knight._dquestList[0], other = Knight._dquestList[1];
+        Knight.SetQuestAdd((QUEST_TYPE)Enum.Parse(typeof(QUEST_TYPE), quest.Type), quest.MonsterId, quest.TargetCount + 1);
         Tap("UI Root/_lobbyUI/root/Mission", "Clk_Mission");
         Engine.Frame();
         Assert.Equal(Knight._dquestList.Count(q => q != null), Engine.FindAll<KZQuestItem>().Count);
         Transform row = Row<KZQuestItem>("Quest Type", quest.Type);
         Assert.Equal(new[] { quest.TargetCount + "/" + quest.TargetCount, "Receive" }, new[] { Label(row, "Progress Label"), Label(row, "Button Label") });
+        Assert.Equal("0/" + other.TargetCount, Label(Row<KZQuestItem>("Quest Type", other.Type), "Progress Label"));
         int coin = Data.Coin, gem = Data.Gem;
 
         Tap("UI Root/Popup/QuestTrs/scrollView/QuestGridTrans/Quest Item(Clone)/Button", "Clk_Receive_Reword");

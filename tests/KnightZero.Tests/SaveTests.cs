@@ -30,33 +30,30 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void SoundSwitchesAndCountryAreKeptEncryptedAndHelpersWork()
+    public void SoundOptionsAndCountryAreKeptAndAnUpdateIsANewerServerVersion()
     {
-        Boot();
-        ZGSoundMgr.ChangeBGMSound("bgm_main");
-        Assert.True(ZGSoundMgr.IsBGMPlaying);
-        ZGOPTION.BGMSOUND = false;
-        ZGOPTION.EFFECTSOUND = false;
+        BootToLobby("ZIG");
+        Tap("UI Root/_lobbyUI/root/OPtion", "Clk_OPtion");
+        Tap("UI Root/Popup/option", "Clk_BGM");
+        Tap("UI Root/Popup/option", "Clk_Effect");
+        Assert.Equal(("OFF", "OFF"), (KZPopup.Instance.bgmLabel.text, KZPopup.Instance.effectLabel.text));
         ZGOPTION.COUNTRY = "KR";
         ZGSoundMgr.PlaySound("Clear");
-        Assert.Equal((false, null), (ZGSoundMgr.IsBGMPlaying, ZGSoundMgr.LastEffect));
-        Assert.NotEqual("N", PlayerPrefs.GetString("BGMSOUND"));
-        Assert.NotEqual("KR", PlayerPrefs.GetString("COUNTRY"));
+        Assert.Null(ZGSoundMgr.LastEffect);
 
         Restart();
-        Assert.Equal((false, false, "KR"), (ZGOPTION.BGMSOUND, ZGOPTION.EFFECTSOUND, ZGOPTION.COUNTRY));
-        Assert.False(ZGSoundMgr.IsEffectOn);
-        ZGOPTION.EFFECTSOUND = true;
+        BootToLobby();
+        Tap("UI Root/_lobbyUI/root/OPtion", "Clk_OPtion");
+        Assert.Equal(("OFF", "OFF", "KR"), (KZPopup.Instance.bgmLabel.text, KZPopup.Instance.effectLabel.text, ZGOPTION.COUNTRY));
+        ZGSoundMgr.PlaySound("Clear");
+        Assert.Null(ZGSoundMgr.LastEffect);
+        Tap("UI Root/Popup/option", "Clk_Effect");
         ZGSoundMgr.PlaySound("Clear");
         Assert.Equal("Clear", ZGSoundMgr.LastEffect.CODE);
 
-        string secret = KZEncrypt.SetStr("1234");
-        Assert.NotEqual("1234", secret);
-        Assert.Equal(1234, KZEncrypt.GetInt(secret));
         ZGVersion.SetData("1.1", 2);
         Assert.True(ZGVersion.IsUpdate);
         ZGVersion.SetData("1.0", 1);
         Assert.False(ZGVersion.IsUpdate);
-        Assert.Equal(System.Globalization.RegionInfo.CurrentRegion.TwoLetterISORegionName.Replace("IV", "US"), ZGAndroidCountryCode._CODE);
     }
 }

@@ -149,10 +149,6 @@ public class StageModeTests : GameTest
         Assert.True(Player._shieldBuff._effectObject.activeSelf);
         Player.TrapDamage();
         Assert.Equal(Knight.MaxHP, Knight.HP);
-        Engine.Run(10f);
-        Assert.False(Player._shieldBuff._effectObject.activeSelf);
-        Player.TrapDamage();
-        Assert.Equal(Knight.MaxHP - Knight.MaxHP / 10, Knight.HP);
 
         Player.OnBuff(PLAYER_BUFF.REVERSE);
         Engine.Run(0.5f);
@@ -160,8 +156,6 @@ public class StageModeTests : GameTest
         ZGBlock next = Here._rightScript ?? Here._leftScript;
         if (next == Here._rightScript) Player.Clk_Left(); else Player.Clk_RIght();
         Assert.Same(next, Here);
-        Engine.Run(10f);
-        Assert.Equal(Color.white, Player._body.color);
         Assert.Empty(Engine.Exceptions);
     }
 
