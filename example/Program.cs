@@ -13,5 +13,6 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
             Host.Execute(line, Console.Out);
+        Host.Leave();
     }
 }

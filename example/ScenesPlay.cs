@@ -39,6 +39,7 @@ public static partial class Scenes
         ZGBackGroundMap background = Make("Background").AddComponent<ZGBackGroundMap>();
         background._stageSprite = new Sprite[KZPlayerData.MAP_MAX_COUNT];
         for (int i = 0; i < background._stageSprite.Length; i++) background._stageSprite[i] = new Sprite { name = "map" + (i + 1) };
+        background._feverSprite = new Sprite { name = "fever" };
         play._screenModeData._screenSize = background.gameObject.AddComponent<ZGSpriteScreenSize>();
         play._cloudManager = Make("Clouds", play.transform).AddComponent<ZGCloudManager>();
         play._cloudManager._clouds = new[] { Make("Cloud 1", play._cloudManager.transform), Make("Cloud 2", play._cloudManager.transform) };
@@ -49,6 +50,7 @@ public static partial class Scenes
 
         // the HUD: gauges, coins, potion, and the buttons that appear when the stage starts
         GameObject ui = Make("UI Root");
+        ui.AddComponent<KZPause>();
         ZGUIManager manager = ui.AddComponent<ZGUIManager>();
         manager._cover.SetActive(false);
         Under(manager._hourglassProc._hourglassObject, manager._hourglassProc._timeLabel);
@@ -72,7 +74,9 @@ public static partial class Scenes
         end._ButtonList = new GameObject[3];
         string[] names = { "Next", "Replay", "Lobby" };
         for (int i = 0; i < names.Length; i++) (end._ButtonList[i] = Make(names[i], end.transform)).AddComponent<UILabel>().text = names[i];
-        Under(end._ButtonList[0], end._nextButtonSprite, end._nextButtonCollider);
+        Under(end._ButtonList[0], end._nextButtonSprite);
+        Object.Destroy(end._nextButtonCollider.gameObject);
+        end._nextButtonCollider = end._ButtonList[0].AddComponent<Collider>();
         end._defeatOffObject = new[] { end._clearItemUI._grid.gameObject };
         manager._clearDefeat = end;
         manager._lastMapFailCutIn = Make("Fail CutIn", ui.transform).AddComponent<KZLastMapFailCutIn>();

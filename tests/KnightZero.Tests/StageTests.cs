@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -72,6 +73,20 @@ public class StageTests : GameTest
         Assert.Equal(block, Here);
         Assert.Equal(0, Knight.GetMap(map - 1).GetStage(0).Grade_NORMAL);
         Assert.Empty(Engine.Exceptions);
+    }
+
+    // after a defeat Next is greyed out: a tap on it is refused, as NGUI takes none through a disabled collider
+    [Fact]
+    public void ATapOnADisabledButtonIsRefused()
+    {
+        StartStage();
+        ZGUIManager._instance.StageEnd(false);
+        Engine.Run(5);
+        StringWriter log = new StringWriter();
+        Assert.False(Host.Click("UI Root/End Popup/Next", "Clk_Next", log));
+        Assert.StartsWith("the button is disabled", log.ToString());
+        Engine.Run(2);
+        Assert.Equal(("PlayScene", 1), (Engine.SceneName, Knight.CurrentStage));
     }
 
     [Fact]
