@@ -27,11 +27,13 @@ public static class Host
                 Click(string.Join(" ", words, 1, words.Length - 2), words[words.Length - 1], output);
                 break;
             case "key":
-                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+                if (words.Length < 2 || !Enum.TryParse(words[1], out KeyCode key)) { output.WriteLine("usage: key <KeyCode>"); return; }
+                Input.PressKey(key);
                 Engine.Frame();
                 break;
             case "wait":
-                Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+                if (words.Length < 2 || !float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) { output.WriteLine("usage: wait <seconds>"); return; }
+                Engine.Run(seconds);
                 break;
             case "show":
                 Show(output);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,6 +16,11 @@ public class BootTests : GameTest
         Engine.Run(0.5f);
         Assert.Equal("Logo", Engine.SceneName);
         Assert.True(logo.alpha > before && logo.alpha < 1f);
+
+        // a key or a wait without its value, or with one that is not a key or a number, is answered with its usage
+        StringWriter log = new StringWriter();
+        foreach (string line in new[] { "key", "key Nope", "wait", "wait soon" }) Host.Execute(line, log);
+        Assert.Equal(new[] { "usage: key <KeyCode>", "usage: key <KeyCode>", "usage: wait <seconds>", "usage: wait <seconds>" }, log.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
     }
 
     [Fact]
