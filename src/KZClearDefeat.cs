@@ -217,14 +217,16 @@ public class KZClearDefeat : MonoBehaviour
                     tweenStarSprite = _starSprite[_starSprite.Length - 1].cachedTransform.GetChild(0).GetComponent<UISprite>();
                     tweenStarSprite.alpha = 0;
 
-                    OnTweenAlpha(tweenStarSprite.gameObject, .6f, 0.4f, true);
+                    // 별을 못 얻었으면 빈 별 자리만 트윈해서 타이머를 시작한다
+                    OnTweenAlpha(gradeCnt > 0 ? tweenStarSprite.gameObject : _starSprite[_starSprite.Length - 1].gameObject, .6f, 0.4f, true);
                     break;
                 case enumStageLevel.HELL:
                     NGUITools.SetActive(_starSprite[_starSprite.Length - 1].gameObject, true);
                     tweenStarSprite = _starSprite[_starSprite.Length - 1].cachedTransform.GetChild(0).GetComponent<UISprite>();
                     tweenStarSprite.alpha = 0;
 
-                    OnTweenAlpha(tweenStarSprite.gameObject, .6f, 0.4f, true);
+                    // 별을 못 얻었으면 빈 별 자리만 트윈해서 타이머를 시작한다
+                    OnTweenAlpha(gradeCnt > 0 ? tweenStarSprite.gameObject : _starSprite[_starSprite.Length - 1].gameObject, .6f, 0.4f, true);
                     break;
             }
 

@@ -921,6 +921,7 @@ public class KZLobby : MonoBehaviour
 						}
 						else
 						{ // ICS OVER
+							Belbevio.XsollaConnector.Instance.OnResult -= OnXCProductPurchased;
 							Belbevio.XsollaConnector.Instance.OnResult += OnXCProductPurchased;
 
 							Belbevio.XsollaConnector.Instance.OpenPaymentVirtualCurrencyPackage(shopItem[i].code.ToLower());
@@ -1419,6 +1420,7 @@ public class KZLobby : MonoBehaviour
 		int buffReword = int.Parse(GetChildObj (trans, "Reword").GetComponent<UILabel> ().text);
 
 		KZSvAchievement achieve = _character.GetAchieve(buffCode);
+		if (achieve == null) return;
 
 		int buffClear = achieve.ClearStep(buffCode);		
 		int buffReceive = achieve.ReceiveStep;
@@ -1536,7 +1538,7 @@ public class KZLobby : MonoBehaviour
 		
 		if (buffMap < 1)
 		{
-			buffMap = 10;
+			buffMap = 22;
 		}
 		
 		if (buffMap != 0 && buffMap%2 == 0)

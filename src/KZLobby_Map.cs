@@ -26,7 +26,7 @@ public class KZLobby_Map : KZLobby_Base
 
     public override void End()
     {
-        popup.SetActive(false);
+        ClosePopUp();
     }
 
     bool IsOpen(int map, int stage)

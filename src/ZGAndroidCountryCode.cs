@@ -13,6 +13,7 @@ public class ZGAndroidCountryCode : MonoBehaviour
         if (_sampleJavaClass != null)
         {
             _CODE = _sampleJavaClass.CallStatic<string>("GetTest");
+            _sampleJavaClass.Dispose();
         }
     }
 }

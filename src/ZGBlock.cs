@@ -51,6 +51,7 @@ public class ZGBlock : MonoBehaviour
             else if (_blockObjectType == BLOCK_OBJECT.TRAP)
             {
                 ZGExcelData_Trap[] traps = System.Array.FindAll(ZGDataContainer.GetTrapGroups(), x => x.STAGE <= character.CurrentMap);
+                if (traps.Length == 0) return;
                 ZGExcelData_Trap data = traps[Random.Range(0, traps.Length)];
                 _trapTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab(data.CODE), _thisTRS);
                 _trapTRS.GetComponent<ZGTrap>().SetZGStatus(data);

@@ -369,6 +369,7 @@ public class ZGBlockManager : MonoBehaviour
                 var item = parents.GetChild(i);
                 if (z < item.position.z)
                 {
+                    if (i == 0) return null;
 
                     Transform child = parents.GetChild(i - 1);
                     for (int j = 0; j < child.childCount; j++)

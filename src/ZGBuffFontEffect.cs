@@ -48,6 +48,7 @@ public class ZGBuffFontEffect : MonoBehaviour
 	public void Play()
 	{
 		_fontpSprite.gameObject.SetActive(true);
+		_call = null;
 		StopCoroutine("Coroutine");
 		StartCoroutine("Coroutine");
 	}

@@ -134,15 +134,18 @@ public class        ZGExcelData_Item : ZGExcelDataBase
 
         dest.SKILL1                     = SKILL1;
         dest.SKILL1_VALUE               = SKILL1_VALUE;
+        dest.SKILL_1_TYPE               = SKILL_1_TYPE;
 
         dest.SKILL2                     = SKILL2;
         dest.SKILL2_VALUE               = SKILL2_VALUE;
+        dest.SKILL_2_TYPE               = SKILL_2_TYPE;
 
 
 
         dest.DAMAGE                     = DAMAGE;
         dest.ENCHANT_VALUE              = ENCHANT_VALUE;
         dest.COIN                       = COIN;
+        dest.COIN_INC                   = COIN_INC;
 
         dest.EVOL_VALUE                 = EVOL_VALUE;
 
@@ -193,6 +196,9 @@ public class             ZGExcelData_Knight : ZGExcelDataBase
         dest.BOX                = BOX;
         dest.SKILL              = SKILL;
         dest.COIN               = COIN;
+        dest.PENALTY            = PENALTY;
+        dest.TOTAL_KILL_COUNT   = TOTAL_KILL_COUNT;
+        dest.NEXT_EXP           = NEXT_EXP;
 
     }
 }
@@ -365,6 +371,7 @@ public class ZGExcelData_Quest : ZGExcelDataBase
         base.Copy(dest);
 
         dest.GUBUN      = GUBUN;
+        dest.UNIT       = UNIT;
         dest.TYPE       = TYPE;
     
         dest.L1         = L1;
@@ -410,6 +417,7 @@ public class ZGExcelData_Achivement : ZGExcelDataBase
 
         dest.TYPE               = TYPE;
 
+        dest.TARGET_ID          = new string[TARGET_ID.Length];
         for (int i = 0; i < TARGET_ID.Length; i++)
         {
             dest.TARGET_ID[i]   = TARGET_ID[i];

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.UI;
 public class ZGExcelLoader_Block : ZKCSVReader
 {
@@ -33,17 +34,17 @@ public class ZGExcelLoader_Block : ZKCSVReader
 		
 			info.BRONZE_MIN		= int.Parse(var["bronze_min"].ToString());
 			info.BRONZE_MAX		= int.Parse(var["bronze_max"].ToString());							
-			info.BRONZE_RATE	= float.Parse(var["bronze_rate"].ToString()) * 100f;				
+			info.BRONZE_RATE	= float.Parse(var["bronze_rate"].ToString(), CultureInfo.InvariantCulture) * 100f;				
 			
 			info.SILVER_MIN		= int.Parse(var["silver_min"].ToString());
 			info.SILVER_MAX		= int.Parse(var["silver_max"].ToString());
-			info.SILVER_RATE	= float.Parse(var["silver_rate"].ToString()) * 100f;
+			info.SILVER_RATE	= float.Parse(var["silver_rate"].ToString(), CultureInfo.InvariantCulture) * 100f;
 			
 			info.GOLD_MIN		= int.Parse(var["gold_min"].ToString());
 			info.GOLD_MAX		= int.Parse(var["gold_max"].ToString());
-			info.GOLD_RATE		= float.Parse(var["gold_rate"].ToString()) * 100f;
+			info.GOLD_RATE		= float.Parse(var["gold_rate"].ToString(), CultureInfo.InvariantCulture) * 100f;
 			
-			info.GEM_RATE		= float.Parse(var["ge_rate"].ToString()) * 100f;
+			info.GEM_RATE		= float.Parse(var["ge_rate"].ToString(), CultureInfo.InvariantCulture) * 100f;
 			
 			
 			if ( !string.IsNullOrEmpty(info.CODE) )

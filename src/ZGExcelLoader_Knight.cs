@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.UI;
 public class ZGExcelLoader_Knight : ZKCSVReader
 {
@@ -66,7 +67,7 @@ public class ZGExcelLoader_Knight : ZKCSVReader
 			//오프셋 Y
 			if(!string.IsNullOrEmpty(var["TITLE_Y"].ToString()))
 			{
-				info.LEVELUP_Y_OFFSET = float.Parse(var["TITLE_Y"].ToString());
+				info.LEVELUP_Y_OFFSET = float.Parse(var["TITLE_Y"].ToString(), CultureInfo.InvariantCulture);
 			}
 			
 			//박스

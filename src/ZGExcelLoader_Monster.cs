@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.UI;
 using System.Linq;
 
@@ -55,16 +56,16 @@ public class ZGExcelLoader_Monster : ZKCSVReader
 				
 			info.NAME = var["Name"].ToString();
 			string hp = var["Health"].ToString();
-			info.HP = string.IsNullOrEmpty(hp) ? 1 : (int)float.Parse(hp);
+			info.HP = string.IsNullOrEmpty(hp) ? 1 : (int)float.Parse(hp, CultureInfo.InvariantCulture);
 			
 			string att = var["Attack"].ToString();
-			info.ATT = string.IsNullOrEmpty(att) ? 1 : (int)float.Parse(att);
+			info.ATT = string.IsNullOrEmpty(att) ? 1 : (int)float.Parse(att, CultureInfo.InvariantCulture);
 			
 			string def = var["Defence"].ToString();
-			info.DEF = string.IsNullOrEmpty(def) ? 0 : (int)float.Parse(def);
+			info.DEF = string.IsNullOrEmpty(def) ? 0 : (int)float.Parse(def, CultureInfo.InvariantCulture);
 			
 			string exp = var["Experience"].ToString();
-			info.EXP = string.IsNullOrEmpty(exp) ? 1 : (int)float.Parse(exp);
+			info.EXP = string.IsNullOrEmpty(exp) ? 1 : (int)float.Parse(exp, CultureInfo.InvariantCulture);
 			
 			string Division = var["Division"].ToString();
 			info.DIVSION = Division;
@@ -85,14 +86,14 @@ public class ZGExcelLoader_Monster : ZKCSVReader
 			}
 			
 			string aspd = var["ASPD"].ToString();
-			info.ASPD = string.IsNullOrEmpty(aspd) ? 1f : float.Parse(aspd);
+			info.ASPD = string.IsNullOrEmpty(aspd) ? 1f : float.Parse(aspd, CultureInfo.InvariantCulture);
 			
 			string coin = var["Coin"].ToString();
 			info.COIN = string.IsNullOrEmpty(coin) ? 0 : int.Parse(coin);
 			
 			string cp = var["Coin_Rate"].ToString();
 			cp = cp.Replace("%",string.Empty);
-			info.Coin_Rate = string.IsNullOrEmpty(cp) ? 0 : float.Parse(cp);
+			info.Coin_Rate = string.IsNullOrEmpty(cp) ? 0 : float.Parse(cp, CultureInfo.InvariantCulture);
 			info.Coin_Rate = (float)(info.Coin_Rate*0.01) ;
 			
 			string stone_p = var["GEM_P"].ToString();
@@ -105,7 +106,7 @@ public class ZGExcelLoader_Monster : ZKCSVReader
 			info.STONE_MAX = string.IsNullOrEmpty(stone_max) ? 0 : int.Parse(stone_max);
 			
 			string yOffset = var["Height"].ToString();
-			info.HP_Offset_Y = string.IsNullOrEmpty(yOffset) ? 0 : float.Parse(yOffset);
+			info.HP_Offset_Y = string.IsNullOrEmpty(yOffset) ? 0 : float.Parse(yOffset, CultureInfo.InvariantCulture);
 			
 			string prefab = var["Prefab"].ToString();
 			info.PREFAB = prefab;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 // 버전을 구한다.
 public static class ZGVersion
@@ -29,12 +30,12 @@ public static class ZGVersion
                 bundleGameVerC = "0";
             }
 
-            float bundleGameVerF = float.Parse(bundleGameVerC);
+            float bundleGameVerF = float.Parse(bundleGameVerC, CultureInfo.InvariantCulture);
             float serverVer = 0;
 
             if (string.IsNullOrEmpty(_version) == false)
             {
-                serverVer = float.Parse(_version);
+                serverVer = float.Parse(_version, CultureInfo.InvariantCulture);
             }
 
             return bundleGameVerF < serverVer;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 // ExcelData 프리팹의 CSV(TextAsset)를 읽어 한 줄에 Dictionary 하나로 SetData 에 넘긴다.
@@ -67,13 +68,13 @@ public class ZKCSVReader : MonoBehaviour, ISerializationCallbackReceiver
 	protected static int Int( Dictionary<string,object> row, string key )
 	{
 		string s = Str(row, key);
-		return string.IsNullOrEmpty(s) ? 0 : (int)float.Parse(s);
+		return string.IsNullOrEmpty(s) ? 0 : (int)float.Parse(s, CultureInfo.InvariantCulture);
 	}
 
 	protected static float Flt( Dictionary<string,object> row, string key )
 	{
 		string s = Str(row, key);
-		return string.IsNullOrEmpty(s) ? 0f : float.Parse(s);
+		return string.IsNullOrEmpty(s) ? 0f : float.Parse(s, CultureInfo.InvariantCulture);
 	}
 
 	protected static T Enm<T>( Dictionary<string,object> row, string key ) where T : struct

@@ -44,7 +44,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 	public class Collider : Component { public bool enabled = true; }
-	public class AndroidJavaClass
+	public class AndroidJavaClass : IDisposable
 	{
 		readonly string _className;
 		public AndroidJavaClass(string className) { _className = className; }
@@ -54,6 +54,7 @@ namespace UnityEngine
 			string code = RegionInfo.CurrentRegion.TwoLetterISORegionName;
 			return (ReturnType)(object)(code == "IV" ? "US" : code);
 		}
+		public void Dispose() { }	// no Java object stands behind it here
 	}
 }
 namespace UnityEngine.UI { static class Imported { } }

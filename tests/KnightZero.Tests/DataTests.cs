@@ -1,4 +1,9 @@
+using System;
+using System.Collections;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +38,36 @@ public class DataTests : GameTest
         Assert.Equal("OK", ZGLocalize.Text("ID_OK"));
         Assert.Equal("Short Sword", ZGLocalize.Text("SW1"));
         Assert.Equal("ID_NOPE", ZGLocalize.Text("ID_NOPE"));
+
+        // on a phone whose language writes 1,5 the tables still read 1.5 as one and a half
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        GameObject tables = (GameObject)UnityEngine.Object.Instantiate(ZGDataContainer.GetPrefab("ExcelData").gameObject);
+        CultureInfo.CurrentCulture = culture;
+        Assert.Equal(50f, tables.GetComponent<ZGExcelLoader_Block>().Find("BLOCK_1").BRONZE_RATE);
+        Assert.Equal(1.5f, tables.GetComponent<KZExcelLoader_Stage>().GetStageData(1, 1)._normal);
+    }
+
+    // a row copied into a fresh one brings every field along
+    [Fact]
+    public void ACopiedRowCarriesEveryField()
+    {
+        JsonSerializerOptions fields = new JsonSerializerOptions { IncludeFields = true };
+        foreach (Type type in typeof(ZGExcelDataBase).Assembly.GetTypes().Where(t => t.Name.StartsWith("ZGExcelData_")))
+        {
+            object row = Activator.CreateInstance(type), copy = Activator.CreateInstance(type);
+            int n = 0;
+            foreach (FieldInfo field in type.GetFields().Where(f => f.FieldType != typeof(AudioClip)))
+            {
+                Type item = field.FieldType.IsArray ? typeof(string) : field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : field.FieldType;
+                object value = item == typeof(string) ? field.Name : item.IsEnum ? Enum.ToObject(item, ++n) : Convert.ChangeType(++n, item);
+                if (field.FieldType == typeof(string[])) field.SetValue(row, new[] { field.Name });
+                else if (field.GetValue(row) is IList list) list.Add(value);
+                else field.SetValue(row, value);
+            }
+            type.GetMethod("Copy", new[] { type }).Invoke(row, new[] { copy });
+            Assert.Equal(JsonSerializer.Serialize(row, type, fields), JsonSerializer.Serialize(copy, type, fields));
+        }
     }
 
     [Fact]

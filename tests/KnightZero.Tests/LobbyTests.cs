@@ -186,13 +186,13 @@ public class LobbyTests : GameTest
     }
 
     [Fact]
-    public void MapsWrapAsTheCodeHasItAndOpenOnlyUpToTheNextStage()
+    public void MapsWrapAtBothEndsAndOpenOnlyUpToTheNextStage()
     {
         KZLobby lobby = BootToLobby("ZIG");
         Tap("UI Root/_lobbyUI/root/Start", "Clk_Start");
         lobby.Clk_BeforeMap();
-        Assert.Equal(10, Knight.CurrentMap);
-        Assert.Equal("MAP 10", lobby._mapUI.mapLabel.text);
+        Assert.Equal(22, Knight.CurrentMap);
+        Assert.Equal("MAP 22", lobby._mapUI.mapLabel.text);
         lobby.Clk_Stage1();
         Assert.False(lobby._mapUI.popup.activeSelf);
 

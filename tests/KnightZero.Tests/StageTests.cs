@@ -12,6 +12,7 @@ public class StageTests : GameTest
         StartStage();
         Assert.Equal(Here.transform.position, ZGPlayer.player.cachedTransform.position);
         Assert.Equal(Knight.MaxHP, Knight.HP);
+        Assert.Null(ZGBlockManager.FindBlock(Here.transform.position.z - 1));    // no block stands before the path's start
         int coin = Data.Coin;
         Walk();
         Assert.Equal(BLOCK_TYPE.GOAL, Here._blockType);
