@@ -144,7 +144,7 @@ public class LobbyTests : GameTest
         Assert.Equal(Knight._dquestList.Count(q => q != null), Engine.FindAll<KZQuestItem>().Count);
         Transform row = Row<KZQuestItem>("Quest Type", quest.Type);
         Assert.Equal(new[] { quest.TargetCount + "/" + quest.TargetCount, "Receive" }, new[] { Label(row, "Progress Label"), Label(row, "Button Label") });
-        Assert.Equal("0/" + other.TargetCount, Label(Row<KZQuestItem>("Quest Type", other.Type), "Progress Label"));
+        Assert.Equal(other.Count + "/" + other.TargetCount, Label(Row<KZQuestItem>("Quest Type", other.Type), "Progress Label"));
         int coin = Data.Coin, gem = Data.Gem;
 
         Tap("UI Root/Popup/QuestTrs/scrollView/QuestGridTrans/Quest Item(Clone)/Button", "Clk_Receive_Reword");
