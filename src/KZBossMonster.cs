@@ -29,7 +29,7 @@ public class KZBossMonster : ZGMonster
         KZPlayerInfoUI.OnDeathKnightModeUI(this);
     }
 
-    public void DeathKnight_SKillEnd()
+    public void DeathKnight_SkillEnd()
     {
         enabled = true;
     }

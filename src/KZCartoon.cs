@@ -5,7 +5,7 @@ public static class KZCartoon
 	public static System.Action _next = null;
 	private static string _cartoonKey = string.Empty;
 
-	public static string CarToonKey { get {return _cartoonKey; } }
+	public static string CartoonKey { get {return _cartoonKey; } }
 
 	private static string MakeKey(string key)
 	{

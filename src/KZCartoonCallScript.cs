@@ -29,12 +29,12 @@ public class KZCartoonCallScript : MonoBehaviour {
 		HRResourceManager.Unloaded("Cartoon");
         if (KZCartoon._next == null)
         {
-            if (KZCartoon.CarToonKey.ToLower().Contains("open"))
+            if (KZCartoon.CartoonKey.ToLower().Contains("open"))
             {
                 KZLoading.LoadLevel("MainMenu", null, 1.0f);
                 ZGSoundMgr.ChangeBGMSound("bgm_main");
             }
-			else if (KZCartoon.CarToonKey.ToLower().Contains("out"))
+			else if (KZCartoon.CartoonKey.ToLower().Contains("out"))
 			{
 				KZLoading.LoadLevel("Lobby", null, 1.0f);
 			}

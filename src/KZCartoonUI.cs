@@ -11,10 +11,10 @@ public class KZCartoonUI : MonoBehaviour {
             Test();
             return;
         }
-        GameObject go = HRResourceManager.GetResource("Cartoon", string.Format("Cartoon/{0}", KZCartoon.CarToonKey));
+        GameObject go = HRResourceManager.GetResource("Cartoon", string.Format("Cartoon/{0}", KZCartoon.CartoonKey));
         if (go == null)
         {
-            if (KZCartoon.CarToonKey.ToLower().Contains("in"))
+            if (KZCartoon.CartoonKey.ToLower().Contains("in"))
             {
                 KZLoading.LoadLevel
                     ("PlayScene", null, 1.0f);

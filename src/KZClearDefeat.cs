@@ -55,11 +55,11 @@ public class KZClearDefeat : MonoBehaviour
             }
 
             star = 0;
-            float perfecTime = ZGDataContainer.GetTimeData(Map, Stage, Level);
+            float perfectTime = ZGDataContainer.GetTimeData(Map, Stage, Level);
             switch (Level)
             {
                 case enumStageLevel.NORMAL:
-                    star = SetGradeCount_NORMAL(perfecTime);
+                    star = SetGradeCount_NORMAL(perfectTime);
                     stageData.Grade_NORMAL = Mathf.Max(stageData.Grade_NORMAL, star);
 
                     if(ZGBlockManager._stageType == STAGE_TYPE.Normal)
@@ -77,7 +77,7 @@ public class KZClearDefeat : MonoBehaviour
 
                     break;
                 case enumStageLevel.HARD:
-                    star = SetGradeCount_HARD(perfecTime);
+                    star = SetGradeCount_HARD(perfectTime);
                     stageData.Grade_HARD = Mathf.Max(stageData.Grade_HARD, star);
                     if (ZGBlockManager._stageType == STAGE_TYPE.Normal)
                     {
@@ -89,7 +89,7 @@ public class KZClearDefeat : MonoBehaviour
                     }
                     break;
                 case enumStageLevel.HELL:
-                    star = SetGradeCount_HELL(perfecTime);
+                    star = SetGradeCount_HELL(perfectTime);
                     stageData.Grade_HELL = Mathf.Max(stageData.Grade_HELL, star); 
                     if (ZGBlockManager._stageType == STAGE_TYPE.Normal)
                     {
@@ -132,13 +132,13 @@ public class KZClearDefeat : MonoBehaviour
         StartCoroutine(EffectSound(isClear));
     }
 
-    int SetGradeCount_NORMAL(float perfectTIme)
+    int SetGradeCount_NORMAL(float perfectTime)
     {
-        if (ZGPlayer.player._playTime <= perfectTIme)
+        if (ZGPlayer.player._playTime <= perfectTime)
         {
             return 3;
         }
-        else if (ZGPlayer.player._playTime <= perfectTIme + perfectTIme * 0.5f)
+        else if (ZGPlayer.player._playTime <= perfectTime + perfectTime * 0.5f)
         {
             return 2;
         }
@@ -148,9 +148,9 @@ public class KZClearDefeat : MonoBehaviour
         }
     }
 
-    int SetGradeCount_HARD(float perfectTIme)
+    int SetGradeCount_HARD(float perfectTime)
     {
-        if (ZGPlayer.player._playTime <= perfectTIme)
+        if (ZGPlayer.player._playTime <= perfectTime)
         {
             return 1;
         }
@@ -159,9 +159,9 @@ public class KZClearDefeat : MonoBehaviour
             return 0;
         }
     }
-    int SetGradeCount_HELL(float perfectTIme)
+    int SetGradeCount_HELL(float perfectTime)
     {
-        if (ZGPlayer.player._playTime <= perfectTIme)
+        if (ZGPlayer.player._playTime <= perfectTime)
         {
             return 1;
         }

@@ -95,7 +95,7 @@ public class KZDataGroup : MonoBehaviour
 
                 if (data != null)
                 {
-                    if (FIndUserItem(data, ZGDataContainer.ItemDB[j].CODE) == null)
+                    if (FindUserItem(data, ZGDataContainer.ItemDB[j].CODE) == null)
                     {
                         AddItem(data, ZGDataContainer.ItemDB[j].CODE, tempStr, ZGDataContainer.ItemDB[j].REQUIRE_STAR);
                     }
@@ -104,7 +104,7 @@ public class KZDataGroup : MonoBehaviour
         }
     }
 
-    KZSvItem FIndUserItem(KZSvItem[] item, string code)
+    KZSvItem FindUserItem(KZSvItem[] item, string code)
     {
         for(int i = 0; i < item.Length; i++)
         {

@@ -173,6 +173,6 @@ public class KZDeathKnightModeUI : MonoBehaviour
             }
         }
 
-        _deathKnight.DeathKnight_SKillEnd();
+        _deathKnight.DeathKnight_SkillEnd();
     }
 }

@@ -26,12 +26,12 @@ public class KZLastMapFailCutIn : MonoBehaviour
 
     void AlphaGo()
     {
-        float delayTIme = 0.5f;
-        TweenColor tween_c = TweenColor.Begin(_tex.gameObject, delayTIme, Color.gray);
+        float delayTime = 0.5f;
+        TweenColor tween_c = TweenColor.Begin(_tex.gameObject, delayTime, Color.gray);
         tween_c.delay = 2f;
 
         TweenAlpha tween_a = TweenAlpha.Begin(_tex.gameObject, 0.5f, 0f, 0f);
-        tween_a.delay = tween_c.delay + delayTIme + 1f;
+        tween_a.delay = tween_c.delay + delayTime + 1f;
 
         tween_a.eventReceiver = this.gameObject;
         tween_a.callWhenFinished = "End";

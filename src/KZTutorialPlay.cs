@@ -108,20 +108,20 @@ public class KZTutorialPlay : MonoBehaviour
         _rightTouch.SetActive(true);
         _rightMove.SetActive(true);
 
-        StartCoroutine(CheckedRIght());
+        StartCoroutine(CheckedRight());
     }
 
-    IEnumerator CheckedRIght()
+    IEnumerator CheckedRight()
     {
         yield return null;
 
         while (ZGBlockManager._currentBlock == null) yield return null;
         while (ZGBlockManager._currentBlock._right != null) yield return null;
 
-        RIghtMoveNext();
+        RightMoveNext();
     }
 
-    void RIghtMoveNext()
+    void RightMoveNext()
     {
         _rightMove.SetActive(false);
         _rightTouch.SetActive(false);

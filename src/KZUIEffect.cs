@@ -34,7 +34,7 @@ public class KZUIEffect : MonoBehaviour {
         
         GameObject effect = (GameObject)Instantiate(HRResourceManager.GetResource("Lobby", "Effect/UI/EnchantSuccess01"), pos, Quaternion.identity);
 
-        StartCoroutine(EffetOff(effect, 2f));
+        StartCoroutine(EffectOff(effect, 2f));
     }
 
     public void Evolution(Transform tPos)
@@ -42,7 +42,7 @@ public class KZUIEffect : MonoBehaviour {
         Vector3 pos = tPos.position;
 
         GameObject effect = (GameObject)Instantiate(HRResourceManager.GetResource("Lobby", "Effect/UI/EvolutionSuccess01"), pos, Quaternion.identity);
-        StartCoroutine(EffetOff(effect, 1f));
+        StartCoroutine(EffectOff(effect, 1f));
     }
 
     public void StageUnLock(Transform tPos)
@@ -50,7 +50,7 @@ public class KZUIEffect : MonoBehaviour {
         Vector3 pos = tPos.position;
 
         GameObject effect = (GameObject)Instantiate(HRResourceManager.GetResource("Lobby", "Effect/UI/StageUnlock01"), pos, Quaternion.identity);
-        StartCoroutine(EffetOff(effect, 0.9f));
+        StartCoroutine(EffectOff(effect, 0.9f));
     }
 
     public void ItemUnLock(Transform tPos)
@@ -66,7 +66,7 @@ public class KZUIEffect : MonoBehaviour {
     {
         if (stageLevelObj != null)
         {
-            StartCoroutine(EffetOff(stageLevelObj, 0f));
+            StartCoroutine(EffectOff(stageLevelObj, 0f));
         }
 
         Vector3 pos = tPos.position;
@@ -77,7 +77,7 @@ public class KZUIEffect : MonoBehaviour {
     {
         if (freeCoinObj != null)
         {
-            StartCoroutine(EffetOff(freeCoinObj, 0f));
+            StartCoroutine(EffectOff(freeCoinObj, 0f));
         }
 
         if (isActive && KZLobby_Lobby.isActive)
@@ -91,7 +91,7 @@ public class KZUIEffect : MonoBehaviour {
     {
         if (missionClearObj != null)
         {
-            StartCoroutine(EffetOff(missionClearObj, 0f));
+            StartCoroutine(EffectOff(missionClearObj, 0f));
         }
 
         if (isActive && KZLobby_Lobby.isActive)
@@ -106,7 +106,7 @@ public class KZUIEffect : MonoBehaviour {
     #endregion
 
     #region Private
-    IEnumerator EffetOff(GameObject obj, float time = 0f) //z2 이펙트 On/Off
+    IEnumerator EffectOff(GameObject obj, float time = 0f) //z2 이펙트 On/Off
     {
         yield return new WaitForSeconds(time);
 

@@ -51,7 +51,7 @@ public class ZGBackGroundMap : MonoBehaviour {
     {
         if (_instance != null)
         {
-            ZGCloudManager._instatnce.AllClose();
+            ZGCloudManager._instance.AllClose();
             _instance.StartCoroutine(_instance.BossInCoroutine());
         }
     }
@@ -83,7 +83,7 @@ public class ZGBackGroundMap : MonoBehaviour {
         while (_mapSprite.color.a < 1.0f)
         {
             _mapSprite.color = new Color(_mapSprite.color.r, _mapSprite.color.g, _mapSprite.color.b, _mapSprite.color.a + Time.deltaTime);
-            ZGCloudManager._instatnce.AllOpen();
+            ZGCloudManager._instance.AllOpen();
             yield return new WaitForSeconds(Time.deltaTime);
         }
 

@@ -42,7 +42,7 @@ public class ZGBlock : MonoBehaviour
             if (_blockObjectType == BLOCK_OBJECT.MONSTER || _blockObjectType == BLOCK_OBJECT.ATTACKER)
             {
                 // 원거리 몬스터(Attacker)는 표에 그 맵의 행이 있을 때만 선다
-                ZGExcelData_Monster[] group = _blockObjectType == BLOCK_OBJECT.MONSTER ? ZGDataContainer.GetMonsterGroup(character.CurrentMap, character.CurrentStage) : ZGDataContainer.GetAttakerGroup(character.CurrentMap, character.CurrentStage);
+                ZGExcelData_Monster[] group = _blockObjectType == BLOCK_OBJECT.MONSTER ? ZGDataContainer.GetMonsterGroup(character.CurrentMap, character.CurrentStage) : ZGDataContainer.GetAttackerGroup(character.CurrentMap, character.CurrentStage);
                 if (group.Length == 0) return;
                 ZGExcelData_Monster data = group[Random.Range(0, group.Length)];
                 _monsterTRS = KZUTIL.Instantiate<Transform>(ZGDataContainer.GetPrefab(data.PREFAB), _thisTRS);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ZGCloudManager : MonoBehaviour
 {
-    public static ZGCloudManager _instatnce = null;
+    public static ZGCloudManager _instance = null;
 
     public GameObject[] _clouds;
     public float _speed = 0.05f;
@@ -10,7 +10,7 @@ public class ZGCloudManager : MonoBehaviour
 
     void Awake()
     {
-        _instatnce = this;
+        _instance = this;
     }
 
     // 구름이 화면 오른쪽으로 흘러가고, 화면을 벗어나면 왼쪽에서 다시 들어온다

@@ -53,7 +53,7 @@ public class ZGDataContainer : MonoBehaviour
 	static KZExcelLoader_StageReward _stageRewardDBComponent = null;
 	static KZExcelLoader_AttendEvent1	_attendEvent1DBComponent = null;
 	static KZExcelLoader_Quest _questDBComponent = null;
-	static KZExcelLoader_Tutorial _tutoralDBComponent = null;
+	static KZExcelLoader_Tutorial _tutorialDBComponent = null;
 	static KZExcelLoader_Cartoon _cartoonDBComponent = null;
 	static KZExcelLoader_DarkShop _darkShopDBComponent = null;
 
@@ -237,7 +237,7 @@ public class ZGDataContainer : MonoBehaviour
 	}
 
 
-	public static ZGExcelData_Monster[] GetAttakerGroup( int map , int stage )
+	public static ZGExcelData_Monster[] GetAttackerGroup( int map , int stage )
 	{
 		if ( _excelDataPrefab == null )
 		{
@@ -543,12 +543,12 @@ public class ZGDataContainer : MonoBehaviour
 			_excelDataPrefab = GetPrefab("ExcelData");				
 		}
 		
-		if ( _tutoralDBComponent == null )
+		if ( _tutorialDBComponent == null )
 		{
-			_tutoralDBComponent = _excelDataPrefab.GetComponent<KZExcelLoader_Tutorial>();				
+			_tutorialDBComponent = _excelDataPrefab.GetComponent<KZExcelLoader_Tutorial>();				
 		}
 		
-		return _tutoralDBComponent.GetData(ID);
+		return _tutorialDBComponent.GetData(ID);
 	}
 
 	public static KZCartoonData[] GetCartoonData()

@@ -35,7 +35,7 @@ public class BootTests : GameTest
         Assert.Equal("HM1", pd._zag.GetItem(enumKZItemType.HELMET).Code);
         Assert.All(pd._zig._dquestList, q => Assert.Equal("D", q.Gubun));
         Assert.All(pd._zag._wquestList, q => Assert.Equal("W", q.Gubun));
-        Assert.Equal("ANI_Openning", KZCartoon.CarToonKey);
+        Assert.Equal("ANI_Openning", KZCartoon.CartoonKey);
         Assert.Equal("Long ago, the Zero Knights fell...", Engine.FindAll<UILabel>().Single(l => l.gameObject.activeSelf).text);
         RunUntil("MainMenu");
         Tap("MainMenu", "Clk_Start");
