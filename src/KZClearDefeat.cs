@@ -106,12 +106,12 @@ public class KZClearDefeat : MonoBehaviour
 
             DukeManager.Instance.CompleteStage(Map, Stage);
 
-            if(Map == 1 && Stage == 10)
+            if(Map == 1 && Stage == KZPlayerData.STAGE_MAX_COUNT)
             {
                 DukeManager.Instance.CompleteMap(1);
                 
             }
-            else if(Stage == 10)
+            else if(Stage == KZPlayerData.STAGE_MAX_COUNT)
             {
                 DukeManager.Instance.CompleteMap(Map);
             }
@@ -390,7 +390,7 @@ public class KZClearDefeat : MonoBehaviour
         {
             _nextButtonSprite.cachedTransform.parent.gameObject.SetActive(false);
         }
-        else if (KZPlayerData.GetInstance().PlayerCharacter.CurrentMap % 2 == 0 && KZPlayerData.GetInstance().PlayerCharacter.CurrentStage == 10)
+        else if (KZPlayerData.GetInstance().PlayerCharacter.CurrentMap % 2 == 0 && KZPlayerData.GetInstance().PlayerCharacter.CurrentStage == KZPlayerData.STAGE_MAX_COUNT)
         {
             _nextButtonSprite.cachedTransform.parent.gameObject.SetActive(false);
         }

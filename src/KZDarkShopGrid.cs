@@ -11,7 +11,7 @@ public class KZDarkShopGrid : MonoBehaviour
     public UILabel refreshTime;
     KZLobby _kzlobby;
     
-    public DarkShopItem[] images = new DarkShopItem[5];
+    public DarkShopItem[] images = new DarkShopItem[KZExcelLoader_DarkShop.DARKSHOP_COUNT];
 
     
     void Awake()

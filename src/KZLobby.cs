@@ -1511,7 +1511,7 @@ public class KZLobby : MonoBehaviour
 
 		int buffMap = _character.CurrentMap + 1;		// next number..!
 		
-		if (buffMap > 22)
+		if (buffMap > KZPlayerData.MAP_MAX_COUNT)
 		{
 			buffMap = 1;
 		}
@@ -1538,7 +1538,7 @@ public class KZLobby : MonoBehaviour
 		
 		if (buffMap < 1)
 		{
-			buffMap = 22;
+			buffMap = KZPlayerData.MAP_MAX_COUNT;
 		}
 		
 		if (buffMap != 0 && buffMap%2 == 0)

@@ -6,7 +6,7 @@ public class KZSvPlayer
     public KZSvUserAttend1 [] _attend1List = new KZSvUserAttend1[KZPlayerData.ATTEND_EVENT1_COUNT];
     KZSvUserAttend1 _attendEvent1 = new KZSvUserAttend1();
 
-    public KZSvDarkShopData[] _darkShopList = new KZSvDarkShopData[5];
+    public KZSvDarkShopData[] _darkShopList = new KZSvDarkShopData[KZExcelLoader_DarkShop.DARKSHOP_COUNT];
 
     public int AttendLotation
     {
@@ -33,7 +33,7 @@ public class KZSvPlayer
             if (_attend1List[i].Day == day)
             {
                 _attend1List[i].isAttend = true;
-                if (day == 28)
+                if (day == KZPlayerData.ATTEND_EVENT1_COUNT)
                 {
                     ++AttendLotation;
                     InitAttendEvent1();

@@ -52,7 +52,7 @@ public class ZGBlockManager : MonoBehaviour
             }
         }
 
-        BOSS_MAP = KZPlayerData.GetInstance().PlayerCharacter.CurrentStage == 10 ? true : false;
+        BOSS_MAP = KZPlayerData.GetInstance().PlayerCharacter.CurrentStage == KZPlayerData.STAGE_MAX_COUNT ? true : false;
         int map = KZPlayerData.GetInstance().PlayerCharacter.CurrentMap - 1;
         int stage = KZPlayerData.GetInstance().PlayerCharacter.CurrentStage -1;
         _playerLockBlock = null;
@@ -189,19 +189,19 @@ public class ZGBlockManager : MonoBehaviour
 
     ZGBlockPattern GetPattern( int map,int stage)
     {
-        int randomPattern = map * 10 + stage;
-        if(_currentPattern >= _blockPatterns[randomPattern]._blockPattern.Length)
+        int patternIndex = map * KZPlayerData.STAGE_MAX_COUNT + stage;
+        if(_currentPattern >= _blockPatterns[patternIndex]._blockPattern.Length)
         {
             return null;
         }
 
-        return _blockPatterns[randomPattern]._blockPattern[_currentPattern++];
+        return _blockPatterns[patternIndex]._blockPattern[_currentPattern++];
     }
 
     bool isNextPattern(int map, int stage)
     {
-        int randomPattern = map * 10 + stage;
-        return _blockPatterns[randomPattern]._blockPattern.Length > _currentPattern ? true : false;
+        int patternIndex = map * KZPlayerData.STAGE_MAX_COUNT + stage;
+        return _blockPatterns[patternIndex]._blockPattern.Length > _currentPattern ? true : false;
     }
      public static bool IsNextPattern(int map, int stage)
      {

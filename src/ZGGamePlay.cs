@@ -116,7 +116,7 @@ public class ZGGamePlay : MonoBehaviour
 
     void        ChangeScreenMode()
     {
-        ScreenOrientation mode = (ScreenOrientation)PlayerPrefs.GetInt("ScrreenMode",3);
+        ScreenOrientation mode = (ScreenOrientation)PlayerPrefs.GetInt("ScrreenMode", (int)ScreenOrientation.LandscapeLeft);
 
         if(mode == ScreenOrientation.Portrait)
         {
@@ -140,7 +140,7 @@ public class ZGGamePlay : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
 
-        ScreenOrientation mode = (ScreenOrientation)PlayerPrefs.GetInt("ScrreenMode", 3);
+        ScreenOrientation mode = (ScreenOrientation)PlayerPrefs.GetInt("ScrreenMode", (int)ScreenOrientation.LandscapeLeft);
         Screen.orientation = mode;
 
         if (mode == ScreenOrientation.Portrait)
@@ -155,16 +155,16 @@ public class ZGGamePlay : MonoBehaviour
 
     public void Clk_ScreenModeChange()
     {
-        ScreenOrientation mode = (ScreenOrientation)PlayerPrefs.GetInt("ScrreenMode",3);
+        ScreenOrientation mode = (ScreenOrientation)PlayerPrefs.GetInt("ScrreenMode", (int)ScreenOrientation.LandscapeLeft);
 
         if(mode == ScreenOrientation.LandscapeLeft)
         {
-            PlayerPrefs.SetInt("ScrreenMode", 1);
+            PlayerPrefs.SetInt("ScrreenMode", (int)ScreenOrientation.Portrait);
             _screenModeData.Set(false);
         }
         else
         {
-            PlayerPrefs.SetInt("ScrreenMode", 3);
+            PlayerPrefs.SetInt("ScrreenMode", (int)ScreenOrientation.LandscapeLeft);
             _screenModeData.Set(true);
         }
         _screenModeData._screenSize.Change();

@@ -10,7 +10,7 @@ public class ZGSpriteScreenSize : MonoBehaviour
 
     public void Change()
     {
-        bool isPortrait = PlayerPrefs.GetInt("ScrreenMode", 3) == (int)ScreenOrientation.Portrait;
+        bool isPortrait = PlayerPrefs.GetInt("ScrreenMode", (int)ScreenOrientation.LandscapeLeft) == (int)ScreenOrientation.Portrait;
         transform.localScale = Vector3.one * (isPortrait ? 1.3f / 0.85f : 1.0f);
     }
 }

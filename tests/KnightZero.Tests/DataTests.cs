@@ -29,7 +29,7 @@ public class DataTests : GameTest
         Assert.Equal(ZGDataContainer.GetExp(50), ZGDataContainer.GetExp(99));
         Assert.True(ZGDataContainer.GetExp(2) > ZGDataContainer.GetExp(1));
         for (int rotation = 1; rotation <= 3; rotation++)
-            Assert.Equal(Enumerable.Range(1, 28), ZGDataContainer.AttendEvent1Data(rotation).Select(d => d.NUMBER));
+            Assert.Equal(Enumerable.Range(1, KZPlayerData.ATTEND_EVENT1_COUNT), ZGDataContainer.AttendEvent1Data(rotation).Select(d => d.NUMBER));
         Assert.Equal("Hold the shield to block.", ZGDataContainer.GetTutorialData("Shield").TEXT);
         Assert.Equal("Welcome, knight! Let us get ready.", ZGDataContainer.GetTutorialData("LobbyStart").TEXT);
         Assert.Equal(5, ZGDataContainer.GetDarkShopData().Select(g => g.item).Distinct().Count());
@@ -75,7 +75,7 @@ public class DataTests : GameTest
     {
         Boot();
         KZQuestData[] daily = ZGDataContainer.GetQuestData(1, "D", 1), weekly = ZGDataContainer.GetQuestData(20, "W", 1);
-        Assert.Equal(5, daily.Select(q => q.questType).Distinct().Count());
+        Assert.Equal(KZExcelLoader_Quest.QUEST_COUNT, daily.Select(q => q.questType).Distinct().Count());
         Assert.All(daily, q => Assert.Equal(("D", 1), (q.gubun, q.minLevel)));
         Assert.All(weekly, q => Assert.Equal(("W", 11), (q.gubun, q.minLevel)));
 

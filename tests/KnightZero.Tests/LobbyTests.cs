@@ -191,12 +191,12 @@ public class LobbyTests : GameTest
         KZLobby lobby = BootToLobby("ZIG");
         Tap("UI Root/_lobbyUI/root/Start", "Clk_Start");
         lobby.Clk_BeforeMap();
-        Assert.Equal(22, Knight.CurrentMap);
+        Assert.Equal(KZPlayerData.MAP_MAX_COUNT, Knight.CurrentMap);
         Assert.Equal("MAP 22", lobby._mapUI.mapLabel.text);
         lobby.Clk_Stage1();
         Assert.False(lobby._mapUI.popup.activeSelf);
 
-        Knight.CurrentMap = 22;
+        Knight.CurrentMap = KZPlayerData.MAP_MAX_COUNT;
         lobby.Clk_NextMap();
         Assert.Equal(1, Knight.CurrentMap);
         lobby.Clk_NextMap();
