@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Inventory (J7), upgrade (J8), shop (J9), dark shop (J10) and the rules under them.
+// Inventory, upgrade, shop, dark shop and the rules under them.
 public class ItemTests : GameTest
 {
     const string Grid = "UI Root/_inventory/root/scrollView/inventoryGridTrans/";

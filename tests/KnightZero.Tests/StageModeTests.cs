@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J15 (boss, fever, buffs, fire and weather, stage types, screen mode) and J17 (the death knight's mini-game).
+// Boss, fever, buffs, fire and weather, stage types, screen mode, and the death knight's mini-game.
 public class StageModeTests : GameTest
 {
     static ZGPlayer Player => ZGPlayer.player;
@@ -18,7 +18,7 @@ public class StageModeTests : GameTest
         StartStage(1, 10);
         Walk(() => Boss != null);
         Assert.Equal("B01", Boss._monsterData.CODE);
-        Assert.Same(Boss.transform, ((ZGBlock)Boss.transform.parent.GetComponent<ZGBlock>())._monsterTRS);
+        Assert.Same(Boss.transform, Boss.transform.parent.GetComponent<ZGBlock>()._monsterTRS);
         Engine.Run(1.5f);
         Assert.True(GameObject.Find("Background/_bossEffect") != null);
         KZSvQuest quest = Quest("CLEAR_BOSS");
