@@ -18,10 +18,10 @@ public class FollowCamera : MonoBehaviour
 	void FixedUpdate() {
 		if (target)
 		{
-			Vector3 posNoZ2 = transform.position;
-			posNoZ2.z = target.transform.position.z;
+			Vector3 posNoZ = transform.position;
+			posNoZ.z = target.transform.position.z;
 
-			Vector3 lookDir = target.transform.position - posNoZ2;
+			Vector3 lookDir = target.transform.position - posNoZ;
 			interpVelocity = lookDir.magnitude * 5f;
 			targetPos = transform.position + (lookDir.normalized * interpVelocity * Time.deltaTime);
 

@@ -50,9 +50,7 @@ public static class KZCalculation
         float incValue = ((float)sAtt + (float)wAtt + (float)aAtt) * aAP;
         int itemSum = (int)incValue;
 
-        int playerTotalAtt = sAtt + wAtt + aAtt + itemSum;
-
-        return playerTotalAtt;
+        return sAtt + wAtt + aAtt + itemSum;
     }
 
 
@@ -69,9 +67,7 @@ public static class KZCalculation
         float incValue = ((float)sDef + (float)wDef + (float)aDef) * aDP;
         int itemSum = (int)incValue;
 
-        int playerTotalDef = sDef + wDef + aDef + itemSum;
-
-        return playerTotalDef;
+        return sDef + wDef + aDef + itemSum;
     }
 
 
@@ -87,9 +83,7 @@ public static class KZCalculation
         float icrValue = (sHP + wItem) * inc;
         int itemSum = (int)icrValue;
 
-        int playerTotalDef = sHP + wItem + itemSum;
-
-        return playerTotalDef;
+        return sHP + wItem + itemSum;
     }
 
 

@@ -95,11 +95,9 @@ public static class KZCartoon
 	/// <param name="cartoonKey">Cartoon key.</param>
 	public static bool IsCheckedCartoon(string cartoonKey)
 	{
-		string characterString1 = "ZIG";
-		string saveKey1 = string.Format("CARTOON_KEY_{0}_{1}", cartoonKey, characterString1);
+		string saveKey1 = string.Format("CARTOON_KEY_{0}_{1}", cartoonKey, "ZIG");
 
-		string characterString2 = "ZAG";
-		string saveKey2 = string.Format("CARTOON_KEY_{0}_{1}", cartoonKey, characterString2);
+		string saveKey2 = string.Format("CARTOON_KEY_{0}_{1}", cartoonKey, "ZAG");
 
 		return PlayerPrefs.GetString(saveKey1).Equals("OK") ||
 			PlayerPrefs.GetString(saveKey2).Equals("OK");

@@ -75,8 +75,6 @@ public class KZDarkShopGrid : MonoBehaviour
     string initDateTime = string.Empty;
     IEnumerator RefreshTime()
     {
-        System.TimeSpan ts = new System.TimeSpan(resultTime.Ticks);
-
         while (true)
         {
             refreshTime.text = resultTime.Hour.ToString("D2") + ":" + resultTime.Minute.ToString("D2") + ":" + resultTime.Second.ToString("D2");

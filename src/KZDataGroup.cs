@@ -71,8 +71,8 @@ public class KZDataGroup : MonoBehaviour
             for (int j = 0; j < ZGDataContainer.ItemDB.Length; j++)
             {
                 KZSvItem[] data = null;
-                string tempStr = ZGDataContainer.ItemDB[j].TYPE.ToUpper();
-                switch(tempStr)
+                string itemType = ZGDataContainer.ItemDB[j].TYPE.ToUpper();
+                switch(itemType)
                 {
                      case "SWORD":
                         if (i == (int)enumKZCHARACTER.ZIG)
@@ -97,7 +97,7 @@ public class KZDataGroup : MonoBehaviour
                 {
                     if (FindUserItem(data, ZGDataContainer.ItemDB[j].CODE) == null)
                     {
-                        AddItem(data, ZGDataContainer.ItemDB[j].CODE, tempStr, ZGDataContainer.ItemDB[j].REQUIRE_STAR);
+                        AddItem(data, ZGDataContainer.ItemDB[j].CODE, itemType, ZGDataContainer.ItemDB[j].REQUIRE_STAR);
                     }
                 }
             }

@@ -40,10 +40,7 @@ public class KZDeathKnightModeUI : MonoBehaviour
 
         int lv = KZPlayerData.GetInstance().PlayerCharacter.CurrentStageLevel;
 
-        int indexRange_MIN = lv * 2;
-        int indexRange_MAX = indexRange_MIN + 2;
-
-        int clickCount = indexRange_MAX;
+        int clickCount = lv * 2 + 2;
 
         _indexList.Clear();
         for (int i = 0; i < _buttonList.Length; i++)
@@ -61,9 +58,9 @@ public class KZDeathKnightModeUI : MonoBehaviour
             int rndIndex01 = Random.Range(0, _indexList.Count);
             int rndIndex02 = Random.Range(0, _indexList.Count);
 
-            int drum = _indexList[rndIndex01];
+            int temp = _indexList[rndIndex01];
             _indexList[rndIndex01] = _indexList[rndIndex02];
-            _indexList[rndIndex02] = drum;
+            _indexList[rndIndex02] = temp;
         }
         yield return null;
 

@@ -947,7 +947,7 @@ public class KZLobby : MonoBehaviour
 		{
 			for (int i = 0; i < darkShopItem.Length; i++)
 			{
-				if (darkShopItem[i].item.ToString() == code)
+				if (darkShopItem[i].item == code)
 				{
 					bool buyResult = SetShopData(SellType(darkShopItem[i].item), darkShopItem[i].cnt, SellType(darkShopItem[i].money_type), darkShopItem[i].total_value);
 					

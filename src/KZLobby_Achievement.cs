@@ -16,12 +16,11 @@ public class KZLobby_Achievement : KZLobby_Base
         }
 
         Transform prefab = ZGDataContainer.GetPrefab("Achieve Item");
-        KZSvCharacter character = _character;
         foreach (ZGExcelData_Achivement data in ZGDataContainer.GetAchivementsList())
         {
             Transform row = KZUTIL.Instantiate<Transform>(prefab, grid);
             row.name = data.CODE;
-            AchieveUISetting(MappingUI(row), character.GetAchieve(data.CODE));
+            AchieveUISetting(MappingUI(row), _character.GetAchieve(data.CODE));
         }
         grid.GetComponent<UIGrid>().Reposition();
     }

@@ -158,7 +158,7 @@ public class KZLobby_Upgrade : KZLobby_Base
                     tmpColor = Color.white;
                     break;
             }
-            itemUI.Name.GetComponent<UILabel>().color = tmpColor;
+            itemUI.Name.color = tmpColor;
             
             if (DBData.TYPE == "ARTIFACT")
             {
@@ -293,8 +293,8 @@ public class KZLobby_Upgrade : KZLobby_Base
                 }
             }
             #region 스킬 표시
-            SkillUIHandling(itemUI.Skill1, itemUI.Skill1Value, DBData.SKILL1.ToString(), DBData.SKILL1_VALUE);
-            SkillUIHandling(itemUI.Skill2, itemUI.Skill2Value, DBData.SKILL2.ToString(), DBData.SKILL2_VALUE);
+            SkillUIHandling(itemUI.Skill1, itemUI.Skill1Value, DBData.SKILL1, DBData.SKILL1_VALUE);
+            SkillUIHandling(itemUI.Skill2, itemUI.Skill2Value, DBData.SKILL2, DBData.SKILL2_VALUE);
             #endregion
 
             //강화, 진화 체크

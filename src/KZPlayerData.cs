@@ -333,26 +333,26 @@ public class KZPlayerData
 
     public void AlwaysInit()
     {
-        KZQuestData[] KZInitQuest = null;
-        KZQuestData[] KZInitWeekQuest = null;
+        KZQuestData[] dailyQuests = null;
+        KZQuestData[] weeklyQuests = null;
         string today = string.Empty;
-        string daytoday = string.Empty;
+        string attendDate = string.Empty;
 
         today = System.DateTime.Today.ToString();
-        daytoday = PlayerPrefs.GetString("AttendEventDate");
+        attendDate = PlayerPrefs.GetString("AttendEventDate");
 
-        if(today != daytoday)
+        if(today != attendDate)
         {                        
-            KZInitQuest = ZGDataContainer.GetQuestData(_zig.GetStat().LEVEL, "D", _zig.LastMap);
-            for(int i=0; i<KZInitQuest.Length; i++)
+            dailyQuests = ZGDataContainer.GetQuestData(_zig.GetStat().LEVEL, "D", _zig.LastMap);
+            for(int i=0; i<dailyQuests.Length; i++)
             {
-                _zig._dquestList[i] = InitQuestData(KZInitQuest[i]);
+                _zig._dquestList[i] = InitQuestData(dailyQuests[i]);
             }
 
-            KZInitQuest = ZGDataContainer.GetQuestData(_zag.GetStat().LEVEL, "D", _zag.LastMap);
-            for(int i=0; i<KZInitQuest.Length; i++)
+            dailyQuests = ZGDataContainer.GetQuestData(_zag.GetStat().LEVEL, "D", _zag.LastMap);
+            for(int i=0; i<dailyQuests.Length; i++)
             {
-                _zag._dquestList[i] = InitQuestData(KZInitQuest[i]);
+                _zag._dquestList[i] = InitQuestData(dailyQuests[i]);
             }
             
             monDay = System.DayOfWeek.Monday.ToString();
@@ -360,16 +360,16 @@ public class KZPlayerData
 
             if (today == monDay || string.IsNullOrEmpty(PlayerPrefs.GetString("WeekMission")))
             {
-                KZInitWeekQuest = ZGDataContainer.GetQuestData(_zig.GetStat().LEVEL, "W", _zig.LastMap);
-                for (int i = 0; i < KZInitWeekQuest.Length; i++)
+                weeklyQuests = ZGDataContainer.GetQuestData(_zig.GetStat().LEVEL, "W", _zig.LastMap);
+                for (int i = 0; i < weeklyQuests.Length; i++)
                 {
-                    _zig._wquestList[i] = InitQuestData(KZInitWeekQuest[i]);
+                    _zig._wquestList[i] = InitQuestData(weeklyQuests[i]);
                 }
 
-                KZInitWeekQuest = ZGDataContainer.GetQuestData(_zag.GetStat().LEVEL, "W", _zag.LastMap);
-                for (int i = 0; i < KZInitWeekQuest.Length; i++)
+                weeklyQuests = ZGDataContainer.GetQuestData(_zag.GetStat().LEVEL, "W", _zag.LastMap);
+                for (int i = 0; i < weeklyQuests.Length; i++)
                 {
-                    _zag._wquestList[i] = InitQuestData(KZInitWeekQuest[i]);
+                    _zag._wquestList[i] = InitQuestData(weeklyQuests[i]);
                 }
             }
         }

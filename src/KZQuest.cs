@@ -21,8 +21,7 @@ public class KZQuest : MonoBehaviour {
     {
         get
         {
-            KZQuest t = KZPopup.Instance.GetComponent<KZQuest>();
-            return t;
+            return KZPopup.Instance.GetComponent<KZQuest>();
         }
     }
 

@@ -53,9 +53,7 @@ public class KZTutorialPlay : MonoBehaviour
 
     private void Awake()
     {
-        string strTut = PlayerPrefs.GetString("TUTORIAL_PLAY", "N");
-
-        IsTutorial = strTut.Equals("Y") ? false : true;
+        IsTutorial = PlayerPrefs.GetString("TUTORIAL_PLAY", "N").Equals("Y") ? false : true;
 
         if (IsTutorial == false)
         {

@@ -151,21 +151,21 @@ public class ZGBlockManager : MonoBehaviour
         
         if(trs != null)
         {
-            ZGBlockPattern _pattern = trs.GetComponent<ZGBlockPattern>();
+            ZGBlockPattern newPattern = trs.GetComponent<ZGBlockPattern>();
             if (lastBlock != null)
             {
                 bool isLeft = (UnityEngine.Random.Range(0, 2) == 0) ? true : false;
                 trs.position = NextPos(lastBlock.transform.position, isLeft);
 
-                if (_pattern != null)
+                if (newPattern != null)
                 {
                     if (isLeft)
                     {
-                        lastBlock.SetNextBlock(_pattern._blockList[0].transform, null);
+                        lastBlock.SetNextBlock(newPattern._blockList[0].transform, null);
                     }
                     else
                     {
-                        lastBlock.SetNextBlock(null, _pattern._blockList[0].transform);
+                        lastBlock.SetNextBlock(null, newPattern._blockList[0].transform);
                     }
                 }
             }
@@ -173,7 +173,7 @@ public class ZGBlockManager : MonoBehaviour
             {
                 trs.localPosition = Vector3.zero;
             }
-            return _pattern;
+            return newPattern;
         }
         return null;
     }
@@ -352,8 +352,7 @@ public class ZGBlockManager : MonoBehaviour
                 }
             }
             block._blockType = BLOCK_TYPE.STRONG;
-            var fetchSprite = ZGDataContainer.GetSprite("d1");
-            block._spriteRenderer.sprite = fetchSprite;
+            block._spriteRenderer.sprite = ZGDataContainer.GetSprite("d1");
             block.StopAllCoroutines();
             block._thisTRS.position = block._initPos;
         }

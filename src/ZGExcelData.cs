@@ -426,8 +426,7 @@ public class ZGExcelData_Achivement : ZGExcelDataBase
         dest.COUNT.Clear();
         for (int i = 0; i < COUNT.Count; i++)
         {
-            int cnt = COUNT[i];
-            dest.COUNT.Add(cnt);
+            dest.COUNT.Add(COUNT[i]);
         }
 
         dest.REWARD_TYPE.Clear();
@@ -440,15 +439,13 @@ public class ZGExcelData_Achivement : ZGExcelDataBase
         dest.REWARD.Clear();
         for (int i = 0; i < COUNT.Count; i++)
         {
-            int reward = REWARD[i];
-            dest.REWARD.Add(reward);
+            dest.REWARD.Add(REWARD[i]);
         }
 
         dest.TEXT.Clear();
         for (int i = 0; i < COUNT.Count; i++)
         {
-            string text = TEXT[i];
-            dest.TEXT.Add(text);
+            dest.TEXT.Add(TEXT[i]);
         }
 
 

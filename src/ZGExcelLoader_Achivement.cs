@@ -126,8 +126,7 @@ public class ZGExcelLoader_Achivement : ZKCSVReader
 			if ( _DataList[ i ].CODE.Equals(CODE) ) return _DataList[ i ];
 		}
 		
-		string strResult = ZGLog.Msg("[can not find the target] " , "ZGExcelData_Achivement => ", CODE);
-		ZGLog.LogError(strResult);
+		ZGLog.LogError(ZGLog.Msg("[can not find the target] " , "ZGExcelData_Achivement => ", CODE));
 		return null;
 	}
 	

@@ -59,8 +59,7 @@ public class ZGExcelLoader_Block : ZKCSVReader
 			if ( _DataList[ i ].CODE.Equals(CODE) ) return _DataList[ i ];
 		}
 		
-		string strResult = ZGLog.Msg("[can not find the target] " , "ZGExcelData_Block => ", CODE);
-		ZGLog.LogError(strResult);
+		ZGLog.LogError(ZGLog.Msg("[can not find the target] " , "ZGExcelData_Block => ", CODE));
 		return null;
 	}
 }

@@ -50,8 +50,7 @@ public class ZGExcelLoader_Country : ZKCSVReader
 			if ( _dataList[ i ].CODE.Equals(CODE) ) return _dataList[ i ];
 		}
 		
-		string strResult = ZGLog.Msg("[can not find the target] " , "ZGExcelData_Country => ", CODE);
-		ZGLog.LogError(strResult);
+		ZGLog.LogError(ZGLog.Msg("[can not find the target] " , "ZGExcelData_Country => ", CODE));
 		return null;
 	}
 	

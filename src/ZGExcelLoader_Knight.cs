@@ -119,8 +119,7 @@ public class ZGExcelLoader_Knight : ZKCSVReader
 			if ( _DataList[ i ].CODE.Equals(CODE) ) return _DataList[ i ];
 		}
 		
-		string strResult = ZGLog.Msg("[can not find the target] " , "ZGExcelData_Knight => ", CODE);
-		ZGLog.LogError(strResult);
+		ZGLog.LogError(ZGLog.Msg("[can not find the target] " , "ZGExcelData_Knight => ", CODE));
 		return null;
 	}
 	

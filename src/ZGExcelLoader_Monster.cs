@@ -67,8 +67,7 @@ public class ZGExcelLoader_Monster : ZKCSVReader
 			string exp = var["Experience"].ToString();
 			info.EXP = string.IsNullOrEmpty(exp) ? 1 : (int)float.Parse(exp, CultureInfo.InvariantCulture);
 			
-			string Division = var["Division"].ToString();
-			info.DIVSION = Division;
+			info.DIVSION = var["Division"].ToString();
 			
 			//근 중 원
 			string Distance = var["Distance"].ToString(); 
@@ -108,8 +107,7 @@ public class ZGExcelLoader_Monster : ZKCSVReader
 			string yOffset = var["Height"].ToString();
 			info.HP_Offset_Y = string.IsNullOrEmpty(yOffset) ? 0 : float.Parse(yOffset, CultureInfo.InvariantCulture);
 			
-			string prefab = var["Prefab"].ToString();
-			info.PREFAB = prefab;
+			info.PREFAB = var["Prefab"].ToString();
 			
 			
 			//데이터
@@ -125,8 +123,7 @@ public class ZGExcelLoader_Monster : ZKCSVReader
 			if ( _DataList[ i ].CODE.Equals(CODE) ) return _DataList[ i ];
 		}
 		
-		string strResult = ZGLog.Msg("[can not find the target] " , "ZGExcelData_Monster => ", CODE);
-		ZGLog.LogError(strResult);
+		ZGLog.LogError(ZGLog.Msg("[can not find the target] " , "ZGExcelData_Monster => ", CODE));
 		return null;
 	}
 	
@@ -195,7 +192,7 @@ public class ZGExcelLoader_Monster : ZKCSVReader
 			}
 		}
 		
-		List<ZGExcelData_Monster> data = _returnDataList.OrderBy(guid=>Guid.NewGuid()).Take(1).ToList() ;
+		List<ZGExcelData_Monster> data = _returnDataList.OrderBy(x=>Guid.NewGuid()).Take(1).ToList() ;
 		return  data[0];
 	}
 }

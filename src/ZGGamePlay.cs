@@ -42,7 +42,7 @@ public class ZGGamePlay : MonoBehaviour
             }
             else
             {
-                ZGLog.LogError(("ZGGamePlay instance is null !"));
+                ZGLog.LogError("ZGGamePlay instance is null !");
                 return null;
             }
         }
@@ -53,7 +53,7 @@ public class ZGGamePlay : MonoBehaviour
         get { return _instance; }
     }
 
-    public static               void            BackgroundChange(int stage)
+    public static               void            BackgroundChange(int map)
     {
         _instance._cloudManager.Stop();
 
@@ -61,7 +61,7 @@ public class ZGGamePlay : MonoBehaviour
         _instance._waveGroup.SetActive(false);
         _instance._lavaGroup.SetActive(false);
 
-        switch (stage)
+        switch (map)
         {
             case 17:
             case 18:
@@ -208,7 +208,7 @@ public class ZGGamePlay : MonoBehaviour
     {
         if(_instance == null)
         {
-            ZGLog.LogError(("ZGGamePlay instance is null !"));
+            ZGLog.LogError("ZGGamePlay instance is null !");
             return;
         }
     }

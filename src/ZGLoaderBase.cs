@@ -30,12 +30,12 @@ public class ZGPrefabLoader : ZGLoaderBase
 	public Transform GetPrefab( string fileName )
 	{				
 		Transform t = null;
-		bool bf = _prefabList.TryGetValue( fileName , out t );
-		if ( bf == false )
+		bool found = _prefabList.TryGetValue( fileName , out t );
+		if ( found == false )
 		{
 			Debug.LogError( ZGLog.Msg(fileName  ," key is null"));
 		}		
-		else if ( bf  == true && t == null )
+		else if ( found  == true && t == null )
 		{
 			Debug.LogError( ZGLog.Msg(fileName  ," prefab is null"));
 		}

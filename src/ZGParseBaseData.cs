@@ -33,7 +33,7 @@ public static class         ZGOPTION
 
     public static           string          COUNTRY
     {
-        get { String status = EncryptedPlayerPrefs.GetString("COUNTRY"); return status; }
+        get { return EncryptedPlayerPrefs.GetString("COUNTRY"); }
         set { EncryptedPlayerPrefs.SetString("COUNTRY",value); }
     }
 }
