@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		const int AWAKE = 0, ENABLE = 1, DISABLE = 2, START = 3, FIXED = 4, UPDATE = 5, LATE = 6, DESTROY = 7;
 		static readonly string[] Msgs = { "Awake", "OnEnable", "OnDisable", "Start", "FixedUpdate", "Update", "LateUpdate", "OnDestroy" };
-		static readonly Dictionary<Type, MethodInfo[]> _msgs = new Dictionary<Type, MethodInfo[]>();
+		static readonly Dictionary<Type, MethodInfo[]> _handlers = new Dictionary<Type, MethodInfo[]>();
 		static readonly Dictionary<string, Action> _builders = new Dictionary<string, Action>();
 		internal static readonly List<GameObject> _roots = new List<GameObject>();
 		static List<GameObject> _pending = new List<GameObject>();
@@ -239,7 +239,7 @@ namespace UnityEngine
 		static object Call(Component c, int m)
 		{
 			Type t = c.GetType();
-			if (!_msgs.TryGetValue(t, out var a)) _msgs[t] = a = Array.ConvertAll(Msgs, n => FindMethod(t, n));
+			if (!_handlers.TryGetValue(t, out var a)) _handlers[t] = a = Array.ConvertAll(Msgs, n => FindMethod(t, n));
 			return a[m] == null ? null : Call(c, a[m], null);
 		}
 		internal static object Call(object o, MethodInfo mi, object[] args)
@@ -344,7 +344,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, string> _d;
 		static string _dir;
-		static string File_ => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+		static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 		static Dictionary<string, string> D
 		{
 			get
@@ -352,8 +352,8 @@ namespace UnityEngine
 				if (_dir == Application.persistentDataPath) return _d;
 				_dir = Application.persistentDataPath;
 				_d = new Dictionary<string, string>();
-				if (File.Exists(File_))
-					foreach (var l in File.ReadAllLines(File_)) { var p = l.Split('\t'); if (p.Length == 2) _d[Unesc(p[0])] = Unesc(p[1]); }
+				if (File.Exists(FilePath))
+					foreach (var l in File.ReadAllLines(FilePath)) { var p = l.Split('\t'); if (p.Length == 2) _d[Unesc(p[0])] = Unesc(p[1]); }
 				return _d;
 			}
 		}
@@ -368,7 +368,7 @@ namespace UnityEngine
 		{
 			var sb = new StringBuilder();
 			foreach (var kv in D) sb.Append(Esc(kv.Key)).Append('\t').Append(Esc(kv.Value)).Append('\n');
-			File.WriteAllText(File_, sb.ToString());
+			File.WriteAllText(FilePath, sb.ToString());
 		}
 	}
 }

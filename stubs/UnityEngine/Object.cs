@@ -61,9 +61,9 @@ namespace UnityEngine
 		const BindingFlags All = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		static readonly Dictionary<Type, List<FieldInfo>> _fields = new Dictionary<Type, List<FieldInfo>>();
 		static readonly Dictionary<string, Type> _types = new Dictionary<string, Type>();
-		static bool Ser(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
-			|| t.IsArray && t.GetArrayRank() == 1 && Ser(t.GetElementType())
-			|| t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && Ser(t.GetGenericArguments()[0])
+		static bool IsSerializable(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+			|| t.IsArray && t.GetArrayRank() == 1 && IsSerializable(t.GetElementType())
+			|| t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsSerializable(t.GetGenericArguments()[0])
 			|| t.IsClass && !t.IsAbstract && !t.IsGenericType && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
 		// serialized fields: the game's public or [SerializeField] ones; every field of the stand-ins (they stand for native state)
 		internal static List<FieldInfo> Fields(Type t)
@@ -72,7 +72,7 @@ namespace UnityEngine
 			l = new List<FieldInfo>();
 			for (Type b = t; b != null && b != typeof(MonoBehaviour) && b != typeof(Behaviour) && b != typeof(Component) && b != typeof(object); b = b.BaseType)
 				foreach (var f in b.GetFields(All))
-					if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (b.Assembly == Eng || f.IsPublic || f.IsDefined(typeof(SerializeField))) && Ser(f.FieldType)) l.Add(f);
+					if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (b.Assembly == Eng || f.IsPublic || f.IsDefined(typeof(SerializeField))) && IsSerializable(f.FieldType)) l.Add(f);
 			return _fields[t] = l;
 		}
 		internal static FieldInfo Field(Type t, string n)
